@@ -8,7 +8,7 @@ using kfw.panel;
 using main;
 using surface;
 using System;
-using UnityEngine;
+
 using Human = game.Human;
 using Map = game.Map;
 using Mapchip = game.Mapchip;

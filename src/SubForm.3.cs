@@ -10,9 +10,7 @@ using bririlin.unity;
 
 using java.util;
 using java.lang;
-using java.io;
 
-using unityengine;
 using data;
 using event1;
 
