@@ -1002,7 +1002,7 @@ namespace form {
 					}
 					return true;
 				} else {
-					int rowCount = 4;
+					int rowCount = 5;
 					// These key pulses are swallowed for this frame.
 					if (canvas_.CheckKeyPulse(2) || canvas_.CheckKeyPulse(8) || canvas_.CheckKeyPulse(128) || canvas_.CheckKeyPulse(512)) {
 						return false;

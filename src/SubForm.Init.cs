@@ -186,6 +186,23 @@ namespace form
 			{
 				value2_ = 1;
 			}
+			else if ( type_ == 30 )
+			{
+				foreach ( SpCornerData sp in apdat_.spCornerData_ )
+				{
+					if ( sp.state_ == 1 )
+					{
+						ary1.AddElement( sp );
+					}
+				}
+			}
+			else if ( type_ == 31 || type_ == 32 || type_ == 33 )
+			{
+				foreach ( string page in ( type_ == 32 ? apdat_.spCornerData_[value1_] : spCornerData_ ).pages_ )
+				{
+					ary1.AddElement( page );
+				}
+			}
 			else if ( type_ == TYPE_NEWGAME )
 			{
 				GuestData hero = GuestData.GetHeroData( 0 );

@@ -28,13 +28,15 @@ namespace data
 		public string name_;
 		public int state_;	// 0 hidden, 1 appeared
 		public bool new_;
+		public string[] pages_;	// what its pages tell
 
-		// corner,id,name,state
+		// corner,id,name,state,page|page|...
 		public SpCornerData( string[] f )
 		{
 			id_ = int.Parse( f[0] );
 			name_ = f[1];
 			state_ = int.Parse( f[2] );
+			pages_ = f[3].Split( '|' );
 		}
 
 		public void ChangeState( int state )
