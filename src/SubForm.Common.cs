@@ -63,6 +63,16 @@ namespace form
 			{
 				return;
 			}
+			if ( type == 34 )
+			{
+				GuestData guest = (GuestData)ary1.ElementAt( select_ );
+				if ( tmData_.IsEntryAble( guest ) && !guest.IsTmHoliday() )
+				{
+					udat_.StartTm( tmData_, guest );
+					Push( new SubForm( 38 ) );
+					Pop();
+				}
+			}
 		}
 
 		public void Update_gameSelectCommon( int type )

@@ -39,6 +39,27 @@ namespace form
 					apdat_.DrawNumImage( g, 11, item.haveNum_, 210, y, 0, 3 );
 				}
 			}
+			else if ( type_ == 41 )
+			{
+				for ( int i = scrollValue_ ; i < ary1.Size() && i < scrollValue_ + 5 ; i++ )
+				{
+					TMBonusData bonus = (TMBonusData)ary1.ElementAt( i );
+					g.SetColor( bonus.state_ == 2 ? SC_WINDOW_BLACK : SC_WINDOW_GRAY );
+					g.DrawString( bonus.name_ + ( bonus.state_ == 2 ? " " + LT( "達成" ) : "" ), 30, 60 + ( i - scrollValue_ ) * 22 );
+				}
+			}
+			else if ( type_ == 110 )
+			{
+				g.SetColor( SC_WINDOW_BLACK );
+				g.DrawString( LT( "イベント <0>", value1_ ), 20, 150 );
+				foreach ( string text in eventText_ )
+				{
+					if ( text != null )
+					{
+						g.DrawString( text, 20, 170 );
+					}
+				}
+			}
 			else if ( type_ == 31 || type_ == 32 || type_ == 33 )
 			{
 				g.SetColor( SC_WINDOW_BLACK );

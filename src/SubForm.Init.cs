@@ -186,6 +186,46 @@ namespace form
 			{
 				value2_ = 1;
 			}
+			else if ( type_ == 34 || type_ == 23 || type_ == 24 )
+			{
+				foreach ( GuestData guest in apdat_.guestData_ )
+				{
+					if ( guest.state_ == 1 && ( type_ == 34 || guest.charaType_ == 0 ) )
+					{
+						ary1.AddElement( guest );
+					}
+				}
+				for ( int i = 0 ; type_ == 24 && i < 4 ; i++ )
+				{
+					ary2.AddElement( new JInteger( i ) );
+				}
+			}
+			else if ( type_ == 39 )
+			{
+				// The tally of the tournament just played: the points of the rounds won, the best
+				// combo and the victory, counted into workI_[7]; the experience they give, filling the
+				// entrant's gauge (in tens) on page 7; the hearts; an item for a victory where the tournament has one.
+				TMData tData = apdat_.tmData_[udat_.tm_[2]];
+				int[] player = (int[])udat_.playerList_[0].ElementAt( 0 );
+				bool win = udat_.tm_[0] == 25;
+				int rounds = udat_.playerList_[1].Contains( player ) ? ( win && !tData.IsOneMatch() ? 2 : 1 ) : 0;
+				workI_[0] = rounds * tData.lv_;
+				workI_[1] = TournamentManager.GetInstance().comboNumMax_ * 10;
+				workI_[2] = win ? tData.lv_ * 2 : 0;
+				int total = workI_[0] + workI_[1] + workI_[2];
+				workI_[8] = total / 5;
+				workI_[10] = apdat_.guestData_[player[2]].battleExp_ / 10;
+				workI_[11] = workI_[8] / 10;
+				workI_[9] = total / 20;
+				itemData_ = win && tData.prizeItem_ >= 0 ? apdat_.itemData_[tData.prizeItem_] : null;
+			}
+			else if ( type_ == 41 )
+			{
+				foreach ( TMBonusData bonus in apdat_.tmBonusData_ )
+				{
+					ary1.AddElement( bonus );
+				}
+			}
 			else if ( type_ == 30 )
 			{
 				foreach ( SpCornerData sp in apdat_.spCornerData_ )

@@ -462,7 +462,7 @@ namespace form
 								
 								TMBonusData.ChTMBonus();
 
-								Pop();
+								return Pop();
 							}
 						}
 					}

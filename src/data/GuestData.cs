@@ -41,7 +41,7 @@ namespace data
 		public int[] ufoGet_;	// UFO prizes won, by item
 		public string execsScript_appear;
 
-		// guest,id,name,charaType,gender,generation,faceImg,faceIndex,bodyImg,tmUseChara,p0,p1,p2,p3,state,playMoney,pay,service,cleaning,gameLv,appearScript
+		// guest,id,name,charaType,gender,generation,faceImg,faceIndex,bodyImg,tmUseChara,p0,p1,p2,p3,state,playMoney,pay,service,cleaning,gameLv,appearScript,tmHoliday
 		public GuestData( string[] f )
 		{
 			id_ = int.Parse( f[0] );
@@ -65,6 +65,7 @@ namespace data
 			}
 			gameLv_ = int.Parse( f[18] );
 			execsScript_appear = f[19];
+			tmHoliday_ = int.Parse( f[20] );
 			goodFriend_ = new int[64];
 			goodFriend_appearWin_ = new bool[64];
 			gameFavor_ = new int[64];

@@ -18,12 +18,13 @@ namespace data
 		public int money_;
 		public int heart_;
 		public int popular_;
+		public int prizeItem_;	// the item a victory gives in the tally, -1 none
 		public int state_;
 		public int trophy_;
 		// 0 played, 1 won, 2 win streak, 3 ended, 4 running
 		public int[] tm_ = new int[5];
 
-		// tm,id,name,type,dispRank,rankUp,prizeGuest,prizeScript,lv,oneMatch,entryRank,money,heart,popular
+		// tm,id,name,type,dispRank,rankUp,prizeGuest,prizeScript,lv,oneMatch,entryRank,money,heart,popular,prizeItem
 		public TMData( string[] f )
 		{
 			id_ = int.Parse( f[0] );
@@ -39,14 +40,14 @@ namespace data
 			money_ = int.Parse( f[10] );
 			heart_ = int.Parse( f[11] );
 			popular_ = int.Parse( f[12] );
+			prizeItem_ = int.Parse( f[13] );
 		}
 
 		public bool IsOneMatch() { return oneMatch_; }
 		public void ChangeTrophy( int trophy ) { trophy_ = trophy; }
 		public void ChangeState( int state ) { state_ = state; }
 
-		// The level rises by ten with every win of the tournament.
-		public int GetTMLv( int kind, bool b ) { return lv_ + 10 * tm_[1]; }
+		public int GetTMLv( int kind, bool b ) { return lv_; }
 
 		public int GetTournamentVictoryAddPopular() { return popular_; }
 		public int GetTournamentVictoryMoney() { return money_; }

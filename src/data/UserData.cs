@@ -161,7 +161,8 @@ namespace data
 				return false;
 			}
 			tm_[1] = 0;
-			tm_[0]++;
+			// After a trophy screen the count leaps over the end state that a loss would have given.
+			tm_[0] += tm_[0] == 9 || tm_[0] == 19 ? 4 : 1;
 			if ( tm_[0] == 8 || tm_[0] == 18 )
 			{
 				int round = tm_[0] == 8 ? 0 : 1;
