@@ -59,9 +59,41 @@ namespace form
 		public void Update_guestSelectCommon( int type )
 		{
 			int pages = type == 34 ? 3 : type == TYPE_CLERK_MANAGE || type == TYPE_GAMEROOM2_FINISH_BONUS ? 2 : type == TYPE_CHARA_INFO_GOODFRIEND_LIST || type == TYPE_DEVEL_NV_SELE_DEVELOPER ? 1 : 4;
+			if ( type == 45 || type == TYPE_GAMEROOM2_SELE_GUEST )
+			{
+				// The participants, then "invite" (-1) and "leave it to me" (-2).
+				ary1 = new Vector();
+				for ( int i = 0 ; i < udat_.activityCapList_.Size() ; i++ )
+				{
+					ary1.AddElement( new JInteger( ( (GuestData)udat_.activityCapList_.ElementAt( i ) ).id_ ) );
+				}
+				ary1.AddElement( new JInteger( -1 ) );
+				ary1.AddElement( new JInteger( -2 ) );
+			}
 			if ( !Update_listCommon( pages ) )
 			{
 				return;
+			}
+			if ( type == 45 || type == TYPE_GAMEROOM2_SELE_GUEST )
+			{
+				int guestIdx = ( (JInteger)ary1.ElementAt( select_ ) ).IntValue();
+				if ( guestIdx == -1 )
+				{
+					Push( new SubForm( type + 1 ) );
+				}
+				else if ( guestIdx == -2 )
+				{
+					Proc_activityCapListSuffle();
+				}
+			}
+			else if ( type == 46 || type == TYPE_GAMEROOM2_SELE_GUESTADD )
+			{
+				udat_.activityCapList_.AddElement( ary1.ElementAt( select_ ) );
+				Pop();
+			}
+			else if ( type == TYPE_GAMEROOM2_FINISH_BONUS )
+			{
+				Pop();
 			}
 			if ( type == 34 )
 			{
@@ -81,6 +113,16 @@ namespace form
 			{
 				return;
 			}
+			if ( type == 44 )
+			{
+				udat_.vacanceGame_ = (GameData)ary1.ElementAt( select_ );
+				Pop();
+			}
+			else if ( type == TYPE_GAMEROOM2_SELE_GAME )
+			{
+				udat_.grData_[0] = select_;
+				Pop();
+			}
 		}
 
 		public void Update_itemSelectCommon( int type )
@@ -98,12 +140,27 @@ namespace form
 
 		public void Update_activitySelectCommon( int type )
 		{
-			Update_listCommon( 1 );
+			if ( Update_listCommon( 1 ) )
+			{
+				SubForm sub = new SubForm( TYPE_APLAN_TOP_NEWVER_P2 );
+				sub.activityData_ = (ActivityData)ary1.ElementAt( select_ );
+				Push( sub );
+			}
 		}
 
 		public void Update_vacationEventSelectCommon( int type )
 		{
-			Update_listCommon( 1 );
+			if ( apdat_.IsPushSoftLabel( 3 ) )
+			{
+				dialog_ = MakeDialog( LT( "休暇を終わりにしますか" ), LT( BUTTONSTR_HAI_IIE ) );
+				Push( dialog_ );
+			}
+			else if ( Update_listCommon( 1 ) )
+			{
+				SubForm sub = new SubForm( 43 );
+				sub.activityData_ = (ActivityData)ary1.ElementAt( select_ );
+				Push( sub );
+			}
 		}
 
 		public void Update_hscTopSelectCommon( int type )
@@ -116,8 +173,58 @@ namespace form
 			Update_listCommon( 1 );
 		}
 
+		/// <summary>
+		/// A scene of EVENT_TIME frames; ok skips to its end. At the end it opens what follows and
+		/// closes.
+		/// </summary>
 		public void Update_eventCommon( int type )
 		{
+			if ( canvas_.CheckKeyPulse( 1048576 ) )
+			{
+				frame_ = EVENT_TIME;
+			}
+			if ( frame_ < EVENT_TIME )
+			{
+				return;
+			}
+			SubForm sub = null;
+			if ( type == 47 )
+			{
+				// The activity draws popularity by the participants' liking for its game, and
+				// activity points by their number; four or more bring back a souvenir.
+				GameData game = udat_.GetVacanceGameData();
+				Vector guests = udat_.activityCapList_;
+				sub = new SubForm( 40 );
+				for ( int i = 0 ; i < guests.Size() ; i++ )
+				{
+					sub.value2_ += 1 + ( (GuestData)guests.ElementAt( i ) ).gameFavor_[game.baseGameDataId_] / 10;
+				}
+				sub.value3_ = guests.Size() * 5;
+				sub.itemData_ = guests.Size() >= 4 ? apdat_.itemData_[0] : null;
+			}
+			else if ( type == TYPE_APLAN_TOP_NEWVER_P2 )
+			{
+				sub = new SubForm( TYPE_APLAN_TOP_FINISH );
+				sub.activityData_ = activityData_;
+			}
+			else if ( type == TYPE_GAMEROOM2_FINISH )
+			{
+				// Each participant's parameter of the game rises by one, and more the more they like it.
+				BaseGameData baseData = udat_.GetGameRoomGameData().GetBaseGameData();
+				int param = baseData.gameRoomUpValue_[0];
+				sub = new SubForm( TYPE_GAMEROOM2_FINISH_BONUS );
+				for ( int i = 0 ; i < udat_.activityCapList_.Size() ; i++ )
+				{
+					GuestData guest = (GuestData)udat_.activityCapList_.ElementAt( i );
+					int rise = 1 + guest.gameFavor_[baseData.id_] / 20 + GameUtil.Random( 3 );
+					guest.param_[param] += rise;
+					guest.isJoinGameRoom_ = true;
+					sub.ary1.AddElement( guest );
+					sub.ary2.AddElement( new int[] { guest.id_, param, rise } );
+				}
+			}
+			Push( sub );
+			Pop();
 		}
 
 		public bool Update_anime( int type )
@@ -139,8 +246,31 @@ namespace form
 		{
 		}
 
+		/// <summary>The participants anew: up to four, at random from the guests who can join.</summary>
 		public void Proc_activityCapListSuffle()
 		{
+			udat_.activityCapList_.RemoveAllElements();
+			Vector free = GetJoinAbleGuests();
+			for ( int i = 0 ; i < 4 && free.Size() > 0 ; i++ )
+			{
+				object guest = free.ElementAt( GameUtil.Random( free.Size() ) );
+				free.RemoveElement( guest );
+				udat_.activityCapList_.AddElement( guest );
+			}
+		}
+
+		// The guests in town who are not yet participants.
+		private Vector GetJoinAbleGuests()
+		{
+			Vector v = new Vector();
+			foreach ( GuestData guest in apdat_.guestData_ )
+			{
+				if ( guest.state_ == 1 && guest.charaType_ == 0 && !udat_.activityCapList_.Contains( guest ) )
+				{
+					v.AddElement( guest );
+				}
+			}
+			return v;
 		}
 
 		public void Proc_changeBuildState( GameData gameData, int uid )

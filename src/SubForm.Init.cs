@@ -86,6 +86,8 @@ namespace form
 		public static readonly int[][] TOWNRANKUP_ANIME_ALL = { new[] { 1, 40 }, new[] { 10, 30, 60 }, new[] { 1, 30 } };
 		public static readonly int[] MANYHUMAN_ANIME = { 0, 20, 40 };
 		public static readonly int[] BEFRIEND_ANIME = { 0, 40, 40 };
+		// The length of the scenes of Update_eventCommon.
+		public const int EVENT_TIME = 60;
 
 		public int type_;
 		public int page_;
@@ -198,6 +200,28 @@ namespace form
 				for ( int i = 0 ; type_ == 24 && i < 4 ; i++ )
 				{
 					ary2.AddElement( new JInteger( i ) );
+				}
+			}
+			else if ( type_ == 44 || type_ == TYPE_GAMEROOM2_SELE_GAME )
+			{
+				for ( int i = 0 ; i < udat_.gameDataList_.Size() ; i++ )
+				{
+					ary1.AddElement( udat_.gameDataList_.ElementAt( i ) );
+				}
+			}
+			else if ( type_ == 46 || type_ == TYPE_GAMEROOM2_SELE_GUESTADD )
+			{
+				ary1 = GetJoinAbleGuests();
+			}
+			else if ( type_ == TYPE_APLAN_TOP_NEWVER || type_ == TYPE_VACATION_TOP )
+			{
+				// The plan lists the activities the rank allows; the vacation every one that has appeared.
+				foreach ( ActivityData act in apdat_.activityData_ )
+				{
+					if ( act.state_ == 1 && ( type_ == TYPE_VACATION_TOP || act.appearRank_ <= udat_.nowRank_ ) )
+					{
+						ary1.AddElement( act );
+					}
 				}
 			}
 			else if ( type_ == 39 )

@@ -29,7 +29,7 @@ namespace data
 		public int[] medal_ = new int[1];
 		public int[] tmResult_ = new int[2];	// wins, losses
 		public int[] gameFavor_;	// by base game
-		public bool isJoinGameRoom_ = true;
+		public bool isJoinGameRoom_;	// has joined a game room
 		public int playMoney_;
 		public int playMoneyAdd_goodFriend_;
 		public int[] goodFriend_;	// friendship with each guest
