@@ -95,6 +95,11 @@ namespace form
 			{
 				Pop();
 			}
+			else if ( type == TYPE_DEVEL_NV_SELE_DEVELOPER )
+			{
+				udat_.develParam_[0] = ( (GuestData)ary1.ElementAt( select_ ) ).id_;
+				Pop();
+			}
 			if ( type == 34 )
 			{
 				GuestData guest = (GuestData)ary1.ElementAt( select_ );
@@ -123,6 +128,11 @@ namespace form
 				udat_.grData_[0] = select_;
 				Pop();
 			}
+			else if ( type == 50 )
+			{
+				udat_.develGame_ = new GameData( ( (BaseGameData)ary1.ElementAt( select_ ) ).id_, 0 ) { develop_ = true };
+				Pop();
+			}
 		}
 
 		public void Update_itemSelectCommon( int type )
@@ -130,6 +140,11 @@ namespace form
 			if ( !Update_listCommon( 1 ) )
 			{
 				return;
+			}
+			if ( type == TYPE_DEVEL_NV_SELE_ITEM )
+			{
+				udat_.develBtmItemList_.AddElement( ary1.ElementAt( select_ ) );
+				Pop();
 			}
 		}
 
@@ -227,8 +242,35 @@ namespace form
 			Pop();
 		}
 
+		/// <summary>
+		/// One frame of the screen's animation: animeData_[0] its state, animeData_[1] the frame in
+		/// it; after the last state comes 999, done. Returns whether it is done.
+		/// </summary>
 		public bool Update_anime( int type )
 		{
+			int[] times;
+			if ( type == TYPE_DEVEL_NV_ANIME )
+			{
+				// A frame of lead-in, then the gauge until 20 frames after its last step.
+				int last = 0;
+				for ( int i = 0 ; i < ary2.Size() ; i++ )
+				{
+					last = System.Math.Max( last, ( (int[])ary2.ElementAt( i ) )[0] );
+				}
+				times = new[] { 1, last + 20 };
+			}
+			else if ( type == TYPE_BEFRIEND_ACTIVITY )
+			{
+				times = new[] { BEFRIEND_ANIME[1] };
+			}
+			else
+			{
+				times = new[] { MANYHUMAN_ANIME[1], MANYHUMAN_ANIME[2] - MANYHUMAN_ANIME[1] };
+			}
+			if ( animeData_[0] != 999 && ++animeData_[1] >= times[animeData_[0]] )
+			{
+				ChangeAnimeState( animeData_[0] + 1 < times.Length ? animeData_[0] + 1 : 999 );
+			}
 			return animeData_[0] == 999;
 		}
 
@@ -238,12 +280,51 @@ namespace form
 			animeData_[1] = 0;
 		}
 
+		/// <summary>
+		/// One frame of the development: stages 0 to 4 (devel_[0]), each played to the last
+		/// keyframe of ANIME_DEVEL (devel_[1]). On its first frame it works out what the
+		/// development adds: the developer's parameters and the concepts' count to the game's
+		/// parameters, each concept to a generation's popularity by its price, and the
+		/// developer's gender.
+		/// </summary>
 		public void Update_devel()
 		{
+			if ( devel_[0] == 0 && devel_[1] == 0 )
+			{
+				GuestData developer = apdat_.guestData_[udat_.develParam_[0]];
+				int[] add = udat_.ary_develAdd_;
+				System.Array.Clear( add );
+				for ( int i = 0 ; i < 4 ; i++ )
+				{
+					add[i] = developer.GetParam( i ) / 5 + udat_.develBtmItemList_.Size() * 2;
+				}
+				for ( int i = 0 ; i < udat_.develBtmItemList_.Size() ; i++ )
+				{
+					ItemData item = (ItemData)udat_.develBtmItemList_.ElementAt( i );
+					add[4 + item.id_ % 6] += 1 + item.price_ / 100;
+				}
+				add[10 + developer.gender_] += 5;
+				udat_.ChangeDevelParamState( 1 );
+			}
+			if ( devel_[1] < ANIME_DEVEL[ANIME_DEVEL.Length - 1] )
+			{
+				devel_[1]++;
+			}
+			else if ( devel_[0] < 4 )
+			{
+				devel_[0]++;
+				devel_[1] = 0;
+				apdat_.PlaySe( 24 );
+			}
 		}
 
+		/// <summary>A trial of the game in development: ok or back closes.</summary>
 		public void Update_locationTest()
 		{
+			if ( canvas_.CheckKeyPulse( 1048576 ) || apdat_.IsPushSoftLabel( 3 ) )
+			{
+				Pop();
+			}
 		}
 
 		/// <summary>The participants anew: up to four, at random from the guests who can join.</summary>
@@ -273,8 +354,21 @@ namespace form
 			return v;
 		}
 
+		/// <summary>The finished development becomes an owned, developed game; its completion and naming follow.</summary>
 		public void Proc_changeBuildState( GameData gameData, int uid )
 		{
+			gameData.num_ = 1;
+			gameData.setInfo_ = 1;
+			udat_.gameDataList_.AddElement( gameData );
+			udat_.develGame_ = null;
+			udat_.develBtmItemList_.RemoveAllElements();
+			udat_.ChangeDevelParamState( 0 );
+			foreach ( int type in new[] { TYPE_DEVEL_NV_COMPLETE, TYPE_DEVEL_NV_NEWGAME } )
+			{
+				SubForm sub = new SubForm( type );
+				sub.gameData_ = gameData;
+				Push( sub );
+			}
 		}
 
 		public void SetGameDataName1_onFinishMethod( string text )

@@ -48,6 +48,12 @@ namespace form
 					g.DrawString( bonus.name_ + ( bonus.state_ == 2 ? " " + LT( "達成" ) : "" ), 30, 60 + ( i - scrollValue_ ) * 22 );
 				}
 			}
+			else if ( type_ == TYPE_DEVEL_NV_LOCATIONTEST )
+			{
+				g.SetColor( SC_WINDOW_BLACK );
+				g.DrawString( LT( "<0>の売上予想", udat_.GetGameDevelGameData().name_ ), 20, 80 );
+				apdat_.Draw_money( g, 200, 100, workI_[0], 11 );
+			}
 			else if ( type_ == 110 )
 			{
 				g.SetColor( SC_WINDOW_BLACK );

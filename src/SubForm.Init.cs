@@ -224,6 +224,54 @@ namespace form
 					}
 				}
 			}
+			else if ( type_ == 48 && udat_.develGame_ == null )
+			{
+				udat_.develGame_ = new GameData( 0, 0 ) { develop_ = true };
+			}
+			else if ( type_ == TYPE_DEVEL_NV_SELE_DEVELOPER )
+			{
+				foreach ( GuestData guest in apdat_.guestData_ )
+				{
+					if ( guest.state_ == 1 && guest.charaType_ == 1 )
+					{
+						ary1.AddElement( guest );
+					}
+				}
+			}
+			else if ( type_ == 50 )
+			{
+				foreach ( BaseGameData baseData in apdat_.baseGameData_ )
+				{
+					ary1.AddElement( baseData );
+				}
+			}
+			else if ( type_ == TYPE_DEVEL_NV_SELE_ITEM )
+			{
+				foreach ( ItemData item in apdat_.itemData_ )
+				{
+					if ( item.haveNum_ > 0 && !udat_.develBtmItemList_.Contains( item ) )
+					{
+						ary1.AddElement( item );
+					}
+				}
+			}
+			else if ( type_ == TYPE_DEVEL_NV_ANIME )
+			{
+				// A gauge step for each parameter the development raises: {start frame, target, amount, type}.
+				for ( int i = 0 ; i < 4 ; i++ )
+				{
+					if ( udat_.ary_develAdd_[i] != 0 )
+					{
+						ary2.AddElement( new int[] { 10 + 10 * ary2.Size(), 0, udat_.ary_develAdd_[i], i } );
+					}
+				}
+			}
+			else if ( type_ == TYPE_DEVEL_NV_LOCATIONTEST )
+			{
+				// What the game in development would earn a day: its price by its appeal.
+				GameData game = udat_.GetGameDevelGameData();
+				workI_[0] = game.param_[0] * ( game.param_[1] + game.param_[2] + udat_.ary_develAdd_[1] + udat_.ary_develAdd_[2] ) / 100;
+			}
 			else if ( type_ == 39 )
 			{
 				// The tally of the tournament just played: the points of the rounds won, the best

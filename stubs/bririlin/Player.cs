@@ -88,6 +88,11 @@ namespace bririlin.unity
 					Frame( 0 );
 					break;
 				case "text":
+					if ( canvas_.panel_ == null )
+					{
+						sb.Append( "  no text panel is open\n" );
+						break;
+					}
 					canvas_.panel_.Finish( canvas_, line.Trim().Length > 4 ? line.Trim().Substring( 5 ) : string.Empty );
 					break;
 				case "draw":
