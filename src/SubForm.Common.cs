@@ -180,12 +180,30 @@ namespace form
 
 		public void Update_hscTopSelectCommon( int type )
 		{
-			Update_listCommon( 1 );
+			if ( Update_listCommon( 1 ) )
+			{
+				SubForm sub = new SubForm( TYPE_ASSO_CHALLENGE );
+				sub.hscData_ = (HscData)ary1.ElementAt( select_ );
+				Push( sub );
+			}
 		}
 
+		/// <summary>Three different guests are chosen into ary2; the third opens the challenge.</summary>
 		public void Update_3GuestSelectCommon( int type )
 		{
-			Update_listCommon( 1 );
+			if ( !Update_listCommon( 1 ) || ary2.Contains( ary1.ElementAt( select_ ) ) )
+			{
+				return;
+			}
+			ary2.AddElement( ary1.ElementAt( select_ ) );
+			if ( ary2.Size() == 3 )
+			{
+				SubForm sub = new SubForm( TYPE_ASSO_CHALLENGE_ANIME_NEWVER );
+				sub.hscData_ = hscData_;
+				sub.ary2 = ary2;
+				Push( sub );
+				Pop();
+			}
 		}
 
 		/// <summary>
@@ -221,6 +239,28 @@ namespace form
 			{
 				sub = new SubForm( TYPE_APLAN_TOP_FINISH );
 				sub.activityData_ = activityData_;
+			}
+			else if ( type == TYPE_ASSO_CHALLENGE )
+			{
+				sub = new SubForm( TYPE_ASSO_CHALLENGE_P2 );
+				sub.hscData_ = hscData_;
+			}
+			else if ( type == TYPE_ASSO_CHALLENGE_ANIME_NEWVER )
+			{
+				// The three guests' parameters and liking for the game: each full hundred a rank.
+				int score = 0;
+				for ( int i = 0 ; i < ary2.Size() ; i++ )
+				{
+					GuestData guest = (GuestData)ary2.ElementAt( i );
+					score += guest.gameFavor_[hscData_.game_];
+					for ( int p = 0 ; p < 4 ; p++ )
+					{
+						score += guest.GetParam( p );
+					}
+				}
+				sub = new SubForm( TYPE_ASSO_CHALLENGE_BONUS );
+				sub.hscData_ = hscData_;
+				sub.value1_ = System.Math.Min( score / 100, HscData.RANKUP_ADDPRICE.Length - 1 );
 			}
 			else if ( type == TYPE_GAMEROOM2_FINISH )
 			{

@@ -272,6 +272,21 @@ namespace form
 				GameData game = udat_.GetGameDevelGameData();
 				workI_[0] = game.param_[0] * ( game.param_[1] + game.param_[2] + udat_.ary_develAdd_[1] + udat_.ary_develAdd_[2] ) / 100;
 			}
+			else if ( type_ == TYPE_ASSO_CHALLENGE_TOP )
+			{
+				foreach ( HscData hsc in apdat_.hscData_ )
+				{
+					ary1.AddElement( hsc );
+				}
+			}
+			else if ( type_ == TYPE_ASSO_CHALLENGE_P2 )
+			{
+				ary1 = GetJoinAbleGuests();
+			}
+			else if ( type_ == TYPE_AS_RANKUP_TOWN )
+			{
+				apdat_.rankUpTerm_[udat_.nowRank_].CheckTerms();
+			}
 			else if ( type_ == 39 )
 			{
 				// The tally of the tournament just played: the points of the rounds won, the best

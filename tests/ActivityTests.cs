@@ -68,8 +68,9 @@ namespace tests
 		public void PlanChoosesAnAllowedActivityAndItsEffectFollows()
 		{
 			App.activityData_[2].state_ = 1;
+			App.activityData_[3].state_ = 1;
 			Run( "open 59" );
-			// The camp appears at rank 2 only.
+			// The camp (rank 1) and the beach (rank 3) are not yet allowed.
 			Assert.Equal( 2, Top.ary1.Size() );
 			Run( "down", "ok", "ok" );
 			Assert.Equal( "GameForm 59 61", Stack() );

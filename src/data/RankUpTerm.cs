@@ -23,6 +23,37 @@ namespace data
 			}
 		}
 
+		/// <summary>Checks each term against the shop, into rankUpTerm_ch.</summary>
+		public void CheckTerms()
+		{
+			UserData u = MyFormBase.udat_;
+			main.AppData app = MyFormBase.apdat_;
+			for ( int i = 0 ; i < terms_.Length ; i++ )
+			{
+				int have = 0;
+				switch ( terms_[i] )
+				{
+				case 0: have = u.money_; break;
+				case 1: have = System.Array.FindAll( app.guestData_, g => g.state_ == 1 && g.charaType_ == 0 ).Length; break;
+				case 2: have = u.gameDataList_.Size(); break;
+				case 3: have = u.popular_; break;
+				case 4: have = u.heart_; break;
+				case 5: have = u.clerkList_.Size(); break;
+				case 6: have = u.gameMachineList_.Size(); break;
+				case 7: have = System.Array.FindAll( app.activityData_, a => a.state_ == 1 ).Length; break;
+				case 8: have = u.tmTotalData_[1]; break;
+				case 9:
+					for ( int j = 0 ; j < u.gameDataList_.Size() ; j++ )
+					{
+						have += ( (GameData)u.gameDataList_.ElementAt( j ) ).IsDevelopGameData() ? 1 : 0;
+					}
+					break;
+				case 10: have = u.grNum_; break;
+				}
+				rankUpTerm_ch[i] = have >= values_[i];
+			}
+		}
+
 		public static void UpRank()
 		{
 			MyFormBase.udat_.nowRank_++;
