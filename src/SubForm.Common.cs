@@ -95,6 +95,12 @@ namespace form
 			{
 				Pop();
 			}
+			else if ( type == 23 || type == TYPE_CLERK_MANAGE )
+			{
+				SubForm sub = new SubForm( type == 23 ? 80 : TYPE_CLERK_INFO2 );
+				sub.guestData_ = (GuestData)ary1.ElementAt( select_ );
+				Push( sub );
+			}
 			else if ( type == TYPE_DEVEL_NV_SELE_DEVELOPER )
 			{
 				udat_.develParam_[0] = ( (GuestData)ary1.ElementAt( select_ ) ).id_;
@@ -144,13 +150,16 @@ namespace form
 			if ( type == TYPE_DEVEL_NV_SELE_ITEM )
 			{
 				udat_.develBtmItemList_.AddElement( ary1.ElementAt( select_ ) );
-				Pop();
 			}
+			Pop();
 		}
 
 		public void Update_baseGameSelectCommon( int type )
 		{
-			Update_listCommon( 1 );
+			if ( Update_listCommon( 1 ) )
+			{
+				Pop();
+			}
 		}
 
 		public void Update_activitySelectCommon( int type )

@@ -1,3 +1,4 @@
+using System.Linq;
 using data;
 using game;
 using java.lang;
@@ -188,11 +189,17 @@ namespace form
 			{
 				value2_ = 1;
 			}
-			else if ( type_ == 34 || type_ == 23 || type_ == 24 )
+			else if ( type_ == 34 || type_ == 23 || type_ == 24 || type_ == 77 || type_ == TYPE_GETGUEST_CAP_FINISH || type_ == TYPE_GETGUEST_POPULAR_BUILD
+					|| type_ == TYPE_DEVEL_NV_SELE_DEVELOPER || type_ == TYPE_CLERK_MANAGE || type_ == TYPE_CLERK_INFO_RECRUIT || type_ == TYPE_CHARA_INFO_GOODFRIEND_LIST )
 			{
+				// The tournament's entrants, the guests in town, the guests who arrive now, the
+				// clerks, the clerks to hire, or the friends of guestData_.
+				bool clerk = type_ == TYPE_DEVEL_NV_SELE_DEVELOPER || type_ == TYPE_CLERK_MANAGE || type_ == TYPE_CLERK_INFO_RECRUIT;
+				int state = type_ == 77 || type_ == TYPE_GETGUEST_CAP_FINISH || type_ == TYPE_GETGUEST_POPULAR_BUILD || type_ == TYPE_CLERK_INFO_RECRUIT ? 0 : 1;
 				foreach ( GuestData guest in apdat_.guestData_ )
 				{
-					if ( guest.state_ == 1 && ( type_ == 34 || guest.charaType_ == 0 ) )
+					if ( type_ == TYPE_CHARA_INFO_GOODFRIEND_LIST ? guestData_.goodFriend_[guest.id_] > 0
+							: guest.state_ == state && ( type_ == 34 || guest.charaType_ == ( clerk ? 1 : 0 ) ) )
 					{
 						ary1.AddElement( guest );
 					}
@@ -200,6 +207,52 @@ namespace form
 				for ( int i = 0 ; type_ == 24 && i < 4 ; i++ )
 				{
 					ary2.AddElement( new JInteger( i ) );
+				}
+			}
+			else if ( type_ == TYPE_CLERK_INFO2 )
+			{
+				// The uniforms; the cursor on the one the clerks wear.
+				for ( int i = 0 ; i < 4 ; i++ )
+				{
+					ary1.AddElement( i );
+				}
+				value1_ = guestData_.uniform_;
+			}
+			else if ( type_ == TYPE_CHARA_INFO_ITEMSELECT || type_ == TYPE_CHARA_INFO_ITEMSELECT_UFO )
+			{
+				foreach ( ItemData item in apdat_.itemData_ )
+				{
+					if ( guestData_.ufoGet_[item.id_] > 0 )
+					{
+						ary1.AddElement( item );
+					}
+				}
+			}
+			else if ( type_ == TYPE_CHARA_INFO_FAVORGAME_LIST )
+			{
+				BaseGameData[] games = (BaseGameData[])apdat_.baseGameData_.Clone();
+				System.Array.Sort( games, ( a, b ) => guestData_.gameFavor_[b.id_] - guestData_.gameFavor_[a.id_] );
+				foreach ( BaseGameData game in games )
+				{
+					ary1.AddElement( game );
+				}
+			}
+			else if ( type_ == TYPE_BEFRIEND_ACTIVITY )
+			{
+				// What the two share: the generation (kind 0), the gender (1), the favourite game (2).
+				GuestData a = apdat_.guestData_[value1_];
+				GuestData b = apdat_.guestData_[value2_];
+				if ( a.generation_ == b.generation_ )
+				{
+					ary2.AddElement( new int[] { 0, 5 } );
+				}
+				if ( a.gender_ == b.gender_ )
+				{
+					ary2.AddElement( new int[] { 1, 5 } );
+				}
+				if ( FavoriteGame( a ) == FavoriteGame( b ) )
+				{
+					ary2.AddElement( new int[] { 2, 10 } );
 				}
 			}
 			else if ( type_ == 44 || type_ == TYPE_GAMEROOM2_SELE_GAME )
@@ -227,16 +280,6 @@ namespace form
 			else if ( type_ == 48 && udat_.develGame_ == null )
 			{
 				udat_.develGame_ = new GameData( 0, 0 ) { develop_ = true };
-			}
-			else if ( type_ == TYPE_DEVEL_NV_SELE_DEVELOPER )
-			{
-				foreach ( GuestData guest in apdat_.guestData_ )
-				{
-					if ( guest.state_ == 1 && guest.charaType_ == 1 )
-					{
-						ary1.AddElement( guest );
-					}
-				}
 			}
 			else if ( type_ == 50 )
 			{
@@ -353,6 +396,11 @@ namespace form
 				// The arrows beside the face row and the battle character row: left x, y, right x, y.
 				workI2_ = new int[][] { new[] { 60, 110, 180, 110 }, new[] { 60, 134, 180, 134 } };
 			}
+		}
+
+		private int FavoriteGame( GuestData guest )
+		{
+			return System.Array.IndexOf( guest.gameFavor_, guest.gameFavor_.Max() );
 		}
 
 		public DialogForm MakeDialog( string message, string buttons )

@@ -18,7 +18,6 @@ namespace tests
 		{
 			Run( "open 43 activityData_=0", "ok", "down", "ok" );
 			Assert.Equal( App.baseGameData_[1].id_, User.GetVacanceGameData().baseGameDataId_ );
-			App.guestData_[3].gameFavor_[1] = 30;
 			Run( "down", "ok" );
 			Assert.Equal( "GameForm 43 45", Stack() );
 			InviteTwo();
@@ -28,9 +27,10 @@ namespace tests
 			Assert.Equal( "GameForm 47", Stack() );
 			Run( "ok" );
 			Assert.Equal( "GameForm 40", Stack() );
-			Assert.Equal( new[] { 4 + 1, 10 }, new[] { Top.value2_, Top.value3_ } );
+			// Liking for the fighting game: タロウ 40, ハナコ 10.
+			Assert.Equal( new[] { 5 + 2, 10 }, new[] { Top.value2_, Top.value3_ } );
 			Run( "ok" );
-			Assert.Equal( 5, User.popular_ );
+			Assert.Equal( 7, User.popular_ );
 			Assert.Equal( 10, User.activityMeter_[0] );
 		}
 

@@ -15,12 +15,12 @@ namespace tests
 			Assert.Equal( "GameForm 64 66", Stack() );
 			Run( "down", "ok" );
 			Assert.Equal( "GameForm 64 67", Stack() );
-			// タロウ 160, ハナコ 140, ジロウ 50: rank 3.
+			// タロウ 160 + 50, ハナコ 140 + 20, ジロウ 50: rank 4.
 			Run( "ok" );
-			Assert.Equal( 3, Top.value1_ );
+			Assert.Equal( 4, Top.value1_ );
 			Assert.Contains( "se 21", Run( "wait 41" ) );
 			Run( "ok" );
-			Assert.Equal( 20 + HscData.RANKUP_ADDPRICE[3], App.baseGameData_[0].param_[3] );
+			Assert.Equal( 20 + HscData.RANKUP_ADDPRICE[4], App.baseGameData_[0].param_[3] );
 			Assert.Equal( "GameForm 64", Stack() );
 		}
 

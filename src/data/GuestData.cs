@@ -41,7 +41,7 @@ namespace data
 		public int[] ufoGet_;	// UFO prizes won, by item
 		public string execsScript_appear;
 
-		// guest,id,name,charaType,gender,generation,faceImg,faceIndex,bodyImg,tmUseChara,p0,p1,p2,p3,state,playMoney,pay,service,cleaning,gameLv,appearScript,tmHoliday
+		// guest,id,name,charaType,gender,generation,faceImg,faceIndex,bodyImg,tmUseChara,p0,p1,p2,p3,state,playMoney,pay,service,cleaning,gameLv,appearScript,tmHoliday,favour by base game (a|b|...),friends (id:friendship|...)
 		public GuestData( string[] f )
 		{
 			id_ = int.Parse( f[0] );
@@ -70,6 +70,18 @@ namespace data
 			goodFriend_appearWin_ = new bool[64];
 			gameFavor_ = new int[64];
 			ufoGet_ = new int[64];
+			string[] favor = f[21].Split( '|' );
+			for ( int i = 0 ; i < favor.Length ; i++ )
+			{
+				gameFavor_[i] = int.Parse( favor[i] );
+			}
+			// Friendship with each friend: a friend of 50 or more counts as a good friend.
+			foreach ( string friend in f[22].Split( '|', System.StringSplitOptions.RemoveEmptyEntries ) )
+			{
+				string[] kv = friend.Split( ':' );
+				goodFriend_[int.Parse( kv[0] )] = int.Parse( kv[1] );
+				goodFriend_appearWin_[int.Parse( kv[0] )] = int.Parse( kv[1] ) >= 50;
+			}
 		}
 
 		public static GuestData GetHeroData( int index )
