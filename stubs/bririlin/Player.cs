@@ -66,7 +66,7 @@ namespace bririlin.unity
 						string[] kv = w[i].Split( '=' );
 						FieldInfo fi = f.GetType().GetField( kv[0] );
 						int n = int.Parse( kv[1] );
-						fi.SetValue( f, fi.FieldType == typeof( int ) ? n : resolve_( fi.FieldType, n ) );
+						fi.SetValue( f, fi.FieldType == typeof( int ) ? n : fi.FieldType == typeof( bool ) ? n != 0 : resolve_( fi.FieldType, n ) );
 					}
 					formMan_.Push( f );
 					formMan_.Flush();
