@@ -750,7 +750,7 @@ namespace form {
 					int infoType = baseGameData.GetInfoType();
 					if (infoType == 2 && select_ == 0 && page_ == 0 && machine != null) {
 						if (!apdat_.CheckAlreadyEvent(TYPE_GENERATION_ALLINFO)) {
-							apdat_.ExecEvent(TYPE_GENERATION_ALLINFO, apdat_.camera.subGameMachine_.GetGameData().name_, null);
+							apdat_.ExecEvent(TYPE_GENERATION_ALLINFO, machine.GetGameData().name_, null);
 						}
 						SubForm itemForm = new SubForm(TYPE_TENANT_INFO_ITEMSELECT_UFO);
 						itemForm.gameMachine_ = machine;

@@ -151,6 +151,10 @@ namespace form
 			{
 				udat_.develBtmItemList_.AddElement( ary1.ElementAt( select_ ) );
 			}
+			else if ( type == TYPE_TENANT_INFO_ITEMSELECT_UFO )
+			{
+				gameMachine_.prizeItem_ = (ItemData)ary1.ElementAt( select_ );
+			}
 			Pop();
 		}
 

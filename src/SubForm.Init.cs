@@ -356,6 +356,48 @@ namespace form
 					ary1.AddElement( bonus );
 				}
 			}
+			else if ( type_ == 27 || type_ == 28 )
+			{
+				// 27: the placed machines by their game's info type, a page each; 28: all of them.
+				arys = new Vector[] { new Vector(), new Vector(), new Vector(), new Vector() };
+				for ( int i = 0 ; i < udat_.gameMachineList_.Size() ; i++ )
+				{
+					GameMachine machine = (GameMachine)udat_.gameMachineList_.ElementAt( i );
+					arys[machine.GetBaseGameData().GetInfoType()].AddElement( machine );
+					ary1.AddElement( machine );
+					if ( machine == gameMachine_ )
+					{
+						select_ = oldSelect_ = i;
+					}
+				}
+				value1_ = ( (GameMachine)ary1.ElementAt( select_ ) ).gameDifficult_;
+			}
+			else if ( type_ == 29 || type_ == 90 )
+			{
+				// The level (for every machine: normal), its starting value and the arrows beside it.
+				workI_[WORKI_SETTING_VALUE] = workI_[WORKI_SETTING_VALUE_INIT] = type_ == 90 ? gameMachine_.gameDifficult_ : 2;
+				workI_[WORKI_SETTING_ARROW1_X] = 70;
+				workI_[WORKI_SETTING_ARROW2_X] = 170;
+				workI_[WORKI_SETTING_ARROW1_Y] = workI_[WORKI_SETTING_ARROW2_Y] = 100;
+			}
+			else if ( type_ == TYPE_TENANT_INFO_NEWVER )
+			{
+				// The pages: the game, its parameters, its popularity.
+				for ( int i = 0 ; i < 3 ; i++ )
+				{
+					ary3.AddElement( new JInteger( i ) );
+				}
+			}
+			else if ( type_ == TYPE_TENANT_INFO_ITEMSELECT_UFO && gameMachine_ != null )
+			{
+				foreach ( ItemData item in apdat_.itemData_ )
+				{
+					if ( item.haveNum_ > 0 )
+					{
+						ary1.AddElement( item );
+					}
+				}
+			}
 			else if ( type_ == 30 )
 			{
 				foreach ( SpCornerData sp in apdat_.spCornerData_ )
