@@ -93,7 +93,7 @@ namespace tests
 			Assert.Equal( new[] { 70, 100, 359, 88, 0 }, surface.GameView.GetInstance().effects_[^1].arg_ );
 			Run( "soft 3" );
 			Assert.Equal( 2, Machine( 0 ).gameDifficult_ );
-			Run( "open 90 gameMachine_=0", "right", "soft 1" );
+			Run( "open 90 gameMachine_=0", "right", "down", "soft 1" );
 			Assert.Equal( 3, Machine( 0 ).gameDifficult_ );
 			Assert.Contains( 105, User.alreadyEvent_ );
 		}
