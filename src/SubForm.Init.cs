@@ -128,7 +128,7 @@ namespace form
 		public int charaInfoChase_;
 		public int humanCharaIndex_;
 		public int humanCharaType_;
-		public string[] eventText_;
+		public string[] eventText_ = new string[0];
 		public string helpMsg_ = string.Empty;
 		public int shopMode_helpMsgCnt;
 		public string err_method;

@@ -62,7 +62,7 @@ namespace tests
 			Run( "right", "left" );
 			Assert.Equal( param[0] + 8, game.param_[0] );
 			Run( "ok" );
-			Assert.Contains( game, ToArray( User.gameDataList_ ) );
+			Assert.Contains( game, Items( User.gameDataList_ ) );
 			Assert.True( game.IsDevelopGameData() && game.num_ == 1 );
 			Assert.Null( User.develGame_ );
 			Assert.Equal( "GameForm 111", Stack() );
@@ -102,16 +102,6 @@ namespace tests
 			Assert.Contains( "number 210 200,100", Run( "open 58", "draw" ) );
 			Run( "ok" );
 			Assert.Equal( "GameForm", Stack() );
-		}
-
-		private static object[] ToArray( java.util.Vector v )
-		{
-			object[] a = new object[v.Size()];
-			for ( int i = 0 ; i < a.Length ; i++ )
-			{
-				a[i] = v.ElementAt( i );
-			}
-			return a;
 		}
 	}
 }

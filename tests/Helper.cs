@@ -27,6 +27,16 @@ namespace tests
 			return all;
 		}
 
+		protected static object[] Items( java.util.Vector v )
+		{
+			object[] a = new object[v.Size()];
+			for ( int i = 0 ; i < a.Length ; i++ )
+			{
+				a[i] = v.ElementAt( i );
+			}
+			return a;
+		}
+
 		protected string Stack()
 		{
 			string s = string.Empty;

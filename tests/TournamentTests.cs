@@ -32,7 +32,7 @@ namespace tests
 		public void EntrantListStartsWithAnEntryAbleGuestOnly()
 		{
 			Run( "open 34 tmData_=2" );
-			Assert.DoesNotContain( App.guestData_[7], ToList( Top.ary1 ) );
+			Assert.DoesNotContain( App.guestData_[7], Items( Top.ary1 ) );
 			// タロウ is too strong for the district's rank, アキラ rests from tournaments.
 			Run( "down", "down", "ok" );
 			Assert.Equal( "GameForm 34", Stack() );
@@ -97,7 +97,7 @@ namespace tests
 			GameUtil.random_ = new System.Random( 2 );
 			string s = Play( 1, Strong( 3, 100000 ) );
 			Assert.Equal( 25, User.tm_[0] );
-			Assert.Single( ToList( User.playerList_[1] ) );
+			Assert.Single( Items( User.playerList_[1] ) );
 			Assert.Contains( "event 25", s );
 			Assert.Equal( 31000, User.money_ );
 		}
@@ -201,16 +201,6 @@ namespace tests
 			Assert.Equal( 1, User.tmTotalData_[2] );
 			Assert.Equal( 0, App.tmData_[0].tm_[2] );
 			Assert.Equal( new[] { 1, 1 }, g.tmResult_ );
-		}
-
-		private static System.Collections.Generic.List<object> ToList( java.util.Vector v )
-		{
-			var l = new System.Collections.Generic.List<object>();
-			for ( int i = 0 ; i < v.Size() ; i++ )
-			{
-				l.Add( v.ElementAt( i ) );
-			}
-			return l;
 		}
 	}
 }
