@@ -132,7 +132,7 @@ namespace kfw.panel
 			bririlin.unity.Player.Log( "text panel \"" + title_ + "\" \"" + text_ + "\"" );
 		}
 
-		// The words typed, cut to the length limit (a full-width character counts 2).
+		// The words typed, cut to the length limit (a full-width character counts 2, any other 1).
 		public void Finish( Canvas canvas, string words )
 		{
 			canvas.panel_ = null;
@@ -140,7 +140,7 @@ namespace kfw.panel
 			int i = 0;
 			for ( ; i < words.Length ; i++ )
 			{
-				len += words[i] < 0x100 ? 1 : 2;
+				len += words[i] < 0x100 || ( words[i] >= 0xFF61 && words[i] <= 0xFF9F ) ? 1 : 2;
 				if ( len > maxLength_ )
 				{
 					break;
