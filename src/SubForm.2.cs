@@ -8,7 +8,6 @@ using kfw.panel;
 using main;
 using surface;
 using System;
-
 using Human = game.Human;
 using Map = game.Map;
 using Mapchip = game.Mapchip;
