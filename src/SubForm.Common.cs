@@ -61,14 +61,7 @@ namespace form
 			int pages = type == 34 ? 3 : type == TYPE_CLERK_MANAGE || type == TYPE_GAMEROOM2_FINISH_BONUS ? 2 : type == TYPE_CHARA_INFO_GOODFRIEND_LIST || type == TYPE_DEVEL_NV_SELE_DEVELOPER ? 1 : 4;
 			if ( type == 45 || type == TYPE_GAMEROOM2_SELE_GUEST )
 			{
-				// The participants, then "invite" (-1) and "leave it to me" (-2).
-				ary1 = new Vector();
-				for ( int i = 0 ; i < udat_.activityCapList_.Size() ; i++ )
-				{
-					ary1.AddElement( new JInteger( ( (GuestData)udat_.activityCapList_.ElementAt( i ) ).id_ ) );
-				}
-				ary1.AddElement( new JInteger( -1 ) );
-				ary1.AddElement( new JInteger( -2 ) );
+				SetCapList();
 			}
 			if ( !Update_listCommon( pages ) )
 			{
@@ -84,6 +77,7 @@ namespace form
 				else if ( guestIdx == -2 )
 				{
 					Proc_activityCapListSuffle();
+					SetCapList();
 				}
 			}
 			else if ( type == 46 || type == TYPE_GAMEROOM2_SELE_GUESTADD )
@@ -116,6 +110,18 @@ namespace form
 					Pop();
 				}
 			}
+		}
+
+		// The participants as guest indices, then "invite" (-1) and "leave it to me" (-2).
+		private void SetCapList()
+		{
+			ary1 = new Vector();
+			for ( int i = 0 ; i < udat_.activityCapList_.Size() ; i++ )
+			{
+				ary1.AddElement( new JInteger( ( (GuestData)udat_.activityCapList_.ElementAt( i ) ).id_ ) );
+			}
+			ary1.AddElement( new JInteger( -1 ) );
+			ary1.AddElement( new JInteger( -2 ) );
 		}
 
 		public void Update_gameSelectCommon( int type )

@@ -262,6 +262,10 @@ namespace form
 					ary1.AddElement( udat_.gameDataList_.ElementAt( i ) );
 				}
 			}
+			else if ( type_ == 45 || type_ == TYPE_GAMEROOM2_SELE_GUEST )
+			{
+				SetCapList();
+			}
 			else if ( type_ == 46 || type_ == TYPE_GAMEROOM2_SELE_GUESTADD )
 			{
 				ary1 = GetJoinAbleGuests();
