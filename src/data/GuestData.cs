@@ -119,19 +119,14 @@ namespace data
 			}
 		}
 
-		public int GetGoodFriendNum()
+		public void Draw_goodFriendNum( Graphics g, int x, int y )
 		{
 			int n = 0;
 			foreach ( bool b in goodFriend_appearWin_ )
 			{
 				n += b ? 1 : 0;
 			}
-			return n;
-		}
-
-		public void Draw_goodFriendNum( Graphics g, int x, int y )
-		{
-			MyFormBase.apdat_.DrawNumImage( g, 11, GetGoodFriendNum(), x, y, 0, 2 );
+			MyFormBase.apdat_.DrawNumImage( g, 11, n, x, y, 0, 2 );
 		}
 
 		public static int GetGoodFriendBonusHeart( GuestData a, GuestData b )

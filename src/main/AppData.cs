@@ -39,7 +39,6 @@ namespace main
 		public Camera camera = new Camera();
 		public GameForm frmGame_ = new GameForm();
 		public TitleForm frmTitle_ = new TitleForm();
-		public readonly List<string> popupMessages_ = new List<string>();
 
 		/// <summary>Reads data/master.txt: one record a line, kind first, '#' starts a comment.</summary>
 		public void LoadMaster( string path )
@@ -123,7 +122,6 @@ namespace main
 
 		public void AddPopupMessage( int kind, string text )
 		{
-			popupMessages_.Add( kind + ":" + text );
 			Player.Log( "popup " + kind + ( text != null ? " \"" + text + "\"" : "" ) );
 		}
 
