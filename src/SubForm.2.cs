@@ -991,10 +991,12 @@ namespace form {
 				}
 			} else if (type_ == TYPE_NEWGAME) {
 				// Page 1 waits at least ten frames. After that, it closes with result_ 1 on
-				// confirm, or on its own once frame_ passes TYPE_APLAN_TOP_NEWVER.
+				// confirm, or on its own once frame_ passes TYPE_APLAN_TOP_NEWVER; the typed
+				// name becomes the shop's.
 				if (page_ == 1) {
 					if (frame_ > 10) {
 						if (frame_ > TYPE_APLAN_TOP_NEWVER || canvas_.CheckKeyPulse(1048576)) {
+							apdat_.save_.strs[0] = apdat_.frmTitle_.newGameName_;
 							result_ = 1;
 							return Pop();
 						}

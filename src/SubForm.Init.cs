@@ -190,10 +190,11 @@ namespace form
 				value2_ = 1;
 			}
 			else if ( type_ == 34 || type_ == 23 || type_ == 24 || type_ == 77 || type_ == TYPE_GETGUEST_CAP_FINISH || type_ == TYPE_GETGUEST_POPULAR_BUILD
-					|| type_ == TYPE_DEVEL_NV_SELE_DEVELOPER || type_ == TYPE_CLERK_MANAGE || type_ == TYPE_CLERK_INFO_RECRUIT || type_ == TYPE_CHARA_INFO_GOODFRIEND_LIST )
+					|| type_ == TYPE_DEVEL_NV_SELE_DEVELOPER || type_ == TYPE_CLERK_MANAGE || type_ == TYPE_CLERK_INFO_RECRUIT || type_ == TYPE_CHARA_INFO_GOODFRIEND_LIST
+					|| type_ == TYPE_ASSO_CHALLENGE_P2 )
 			{
-				// The tournament's entrants, the guests in town, the guests who arrive now, the
-				// clerks, the clerks to hire, or the friends of guestData_.
+				// The tournament's entrants, the guests in town (also the challenge's), the guests
+				// who arrive now, the clerks, the clerks to hire, or the friends of guestData_.
 				bool clerk = type_ == TYPE_DEVEL_NV_SELE_DEVELOPER || type_ == TYPE_CLERK_MANAGE || type_ == TYPE_CLERK_INFO_RECRUIT;
 				int state = type_ == 77 || type_ == TYPE_GETGUEST_CAP_FINISH || type_ == TYPE_GETGUEST_POPULAR_BUILD || type_ == TYPE_CLERK_INFO_RECRUIT ? 0 : 1;
 				foreach ( GuestData guest in apdat_.guestData_ )
@@ -325,10 +326,6 @@ namespace form
 				{
 					ary1.AddElement( hsc );
 				}
-			}
-			else if ( type_ == TYPE_ASSO_CHALLENGE_P2 )
-			{
-				ary1 = GetJoinAbleGuests();
 			}
 			else if ( type_ == TYPE_AS_RANKUP_TOWN )
 			{

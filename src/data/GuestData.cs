@@ -1,5 +1,6 @@
 using bririlin.unity.surface;
 using form;
+using game;
 
 namespace data
 {
@@ -41,7 +42,7 @@ namespace data
 		public int[] ufoGet_;	// UFO prizes won, by item
 		public string execsScript_appear;
 
-		// guest,id,name,charaType,gender,generation,faceImg,faceIndex,bodyImg,tmUseChara,p0,p1,p2,p3,state,playMoney,pay,service,cleaning,gameLv,appearScript,tmHoliday,favour by base game (a|b|...),friends (id:friendship|...)
+		// guest,id,name,charaType,gender,generation,faceImg,faceIndex,bodyImg,tmUseChara,p0,p1,p2,p3,state,playMoney,pay,service,cleaning,gameLv,appearScript,tmHoliday,favour by base game (a|b|...),friends (id:friendship|...),medals,UFO prizes by item (a|b|...)
 		public GuestData( string[] f )
 		{
 			id_ = int.Parse( f[0] );
@@ -68,13 +69,9 @@ namespace data
 			tmHoliday_ = int.Parse( f[20] );
 			goodFriend_ = new int[64];
 			goodFriend_appearWin_ = new bool[64];
-			gameFavor_ = new int[64];
-			ufoGet_ = new int[64];
-			string[] favor = f[21].Split( '|' );
-			for ( int i = 0 ; i < favor.Length ; i++ )
-			{
-				gameFavor_[i] = int.Parse( favor[i] );
-			}
+			gameFavor_ = Counts( f[21] );
+			medal_[0] = int.Parse( f[23] );
+			ufoGet_ = Counts( f[24] );
 			// Friendship with each friend: a friend of 50 or more counts as a good friend.
 			foreach ( string friend in f[22].Split( '|', System.StringSplitOptions.RemoveEmptyEntries ) )
 			{
@@ -84,18 +81,36 @@ namespace data
 			}
 		}
 
+		// A count for each index, written a|b|...
+		private static int[] Counts( string field )
+		{
+			int[] counts = new int[64];
+			string[] f = field.Split( '|', System.StringSplitOptions.RemoveEmptyEntries );
+			for ( int i = 0 ; i < f.Length ; i++ )
+			{
+				counts[i] = int.Parse( f[i] );
+			}
+			return counts;
+		}
+
 		public static GuestData GetHeroData( int index )
 		{
 			// The heroes stand first in the master data.
 			return MyFormBase.apdat_.guestData_[index];
 		}
 
+		/// <summary>The state changes; one who appears enters the town, once.</summary>
 		public void ChangeState( int state )
 		{
 			state_ = state;
 			if ( state == 1 )
 			{
 				new_ = true;
+				UserData u = MyFormBase.udat_;
+				if ( u.GetCharaInTownFromCharaInfoWindow( this ) == null )
+				{
+					( charaType_ == 1 ? u.clerkList_ : u.guestList_ ).AddElement( new Human( this ) );
+				}
 			}
 		}
 

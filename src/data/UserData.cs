@@ -233,7 +233,6 @@ namespace data
 		public void AppearClerk( GuestData guest, bool b )
 		{
 			guest.ChangeState( 1 );
-			clerkList_.AddElement( new Human( guest ) );
 		}
 	}
 }

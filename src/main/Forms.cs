@@ -11,6 +11,16 @@ namespace main
 	{
 		public int state_;
 
+		/// <summary>On top again with a tournament's result waiting, it opens the tally.</summary>
+		public override bool Update()
+		{
+			if ( udat_.tm_[9] == 1 )
+			{
+				Push( new SubForm( 39 ) );
+			}
+			return true;
+		}
+
 		public void ChangeState( int state )
 		{
 			state_ = state;
