@@ -142,7 +142,8 @@ namespace form
 			}
 			else if ( type == 50 )
 			{
-				udat_.develGame_ = new GameData( ( (BaseGameData)ary1.ElementAt( select_ ) ).id_, 0 ) { develop_ = true };
+				udat_.develGame_ = new GameData( ( (BaseGameData)ary1.ElementAt( select_ ) ).id_, 0 );
+				udat_.develGame_.develop_ = true;
 				Pop();
 			}
 		}
@@ -316,15 +317,15 @@ namespace form
 				{
 					last = System.Math.Max( last, ( (int[])ary2.ElementAt( i ) )[0] );
 				}
-				times = new[] { 1, last + 20 };
+				times = new int[] { 1, last + 20 };
 			}
 			else if ( type == TYPE_BEFRIEND_ACTIVITY )
 			{
-				times = new[] { BEFRIEND_ANIME[1] };
+				times = new int[] { BEFRIEND_ANIME[1] };
 			}
 			else
 			{
-				times = new[] { MANYHUMAN_ANIME[1], MANYHUMAN_ANIME[2] - MANYHUMAN_ANIME[1] };
+				times = new int[] { MANYHUMAN_ANIME[1], MANYHUMAN_ANIME[2] - MANYHUMAN_ANIME[1] };
 			}
 			if ( animeData_[0] != 999 && ++animeData_[1] >= times[animeData_[0]] )
 			{
@@ -422,7 +423,7 @@ namespace form
 			udat_.develGame_ = null;
 			udat_.develBtmItemList_.RemoveAllElements();
 			udat_.ChangeDevelParamState( 0 );
-			foreach ( int type in new[] { TYPE_DEVEL_NV_COMPLETE, TYPE_DEVEL_NV_NEWGAME } )
+			foreach ( int type in new int[] { TYPE_DEVEL_NV_COMPLETE, TYPE_DEVEL_NV_NEWGAME } )
 			{
 				SubForm sub = new SubForm( type );
 				sub.gameData_ = gameData;

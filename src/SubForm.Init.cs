@@ -1,4 +1,3 @@
-using System.Linq;
 using data;
 using game;
 using java.lang;
@@ -84,7 +83,7 @@ namespace form
 		public static readonly int[] ANIME_TMBONUS = { 20, 40, 60 };
 		public static readonly int[] ANIME_DEVEL = { 0, 20, 40, 60 };
 		public static readonly int[] ANIME_DEVEL_RESULT = { 0, 10, 20, 30, 40 };
-		public static readonly int[][] TOWNRANKUP_ANIME_ALL = { new[] { 1, 40 }, new[] { 10, 30, 60 }, new[] { 1, 30 } };
+		public static readonly int[][] TOWNRANKUP_ANIME_ALL = { new int[] { 1, 40 }, new int[] { 10, 30, 60 }, new int[] { 1, 30 } };
 		public static readonly int[] MANYHUMAN_ANIME = { 0, 20, 40 };
 		public static readonly int[] BEFRIEND_ANIME = { 0, 40, 40 };
 		// The length of the scenes of Update_eventCommon.
@@ -231,8 +230,14 @@ namespace form
 			}
 			else if ( type_ == TYPE_CHARA_INFO_FAVORGAME_LIST )
 			{
+				// The best liked first.
 				BaseGameData[] games = (BaseGameData[])apdat_.baseGameData_.Clone();
-				System.Array.Sort( games, ( a, b ) => guestData_.gameFavor_[b.id_] - guestData_.gameFavor_[a.id_] );
+				int[] favor = new int[games.Length];
+				for ( int i = 0 ; i < games.Length ; i++ )
+				{
+					favor[i] = -guestData_.gameFavor_[games[i].id_];
+				}
+				System.Array.Sort( favor, games );
 				foreach ( BaseGameData game in games )
 				{
 					ary1.AddElement( game );
@@ -284,7 +289,8 @@ namespace form
 			}
 			else if ( type_ == 48 && udat_.develGame_ == null )
 			{
-				udat_.develGame_ = new GameData( 0, 0 ) { develop_ = true };
+				udat_.develGame_ = new GameData( 0, 0 );
+				udat_.develGame_.develop_ = true;
 			}
 			else if ( type_ == 50 )
 			{
@@ -437,13 +443,21 @@ namespace form
 					}
 				}
 				// The arrows beside the face row and the battle character row: left x, y, right x, y.
-				workI2_ = new int[][] { new[] { 60, 110, 180, 110 }, new[] { 60, 134, 180, 134 } };
+				workI2_ = new int[][] { new int[] { 60, 110, 180, 110 }, new int[] { 60, 134, 180, 134 } };
 			}
 		}
 
 		private int FavoriteGame( GuestData guest )
 		{
-			return System.Array.IndexOf( guest.gameFavor_, guest.gameFavor_.Max() );
+			int best = 0;
+			for ( int i = 1 ; i < guest.gameFavor_.Length ; i++ )
+			{
+				if ( guest.gameFavor_[i] > guest.gameFavor_[best] )
+				{
+					best = i;
+				}
+			}
+			return best;
 		}
 
 		public DialogForm MakeDialog( string message, string buttons )
@@ -479,7 +493,7 @@ namespace form
 		public void SetNewGameCharaInfo( string name, int faceImg, int faceIndex, int gender, int tmUseChara )
 		{
 			GuestData hero = GuestData.GetHeroData( 0 );
-			hero.name_ = name ?? hero.name_;
+			hero.name_ = name != null ? name : hero.name_;
 			hero.faceImg_ = faceImg;
 			hero.faceIndex_ = faceIndex;
 			hero.gender_ = gender;

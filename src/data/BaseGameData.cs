@@ -8,9 +8,9 @@ namespace data
 		// The captions of the difficulty levels, by info type index, and of the setting itself.
 		public static readonly string[][] INFO_DIFFICULTSTR3 =
 		{
-			new[] { "とても易しい", "易しい", "普通", "難しい", "とても難しい" },
-			new[] { "とても少ない", "少ない", "普通", "多い", "とても多い" },
-			new[] { "とても弱い", "弱い", "普通", "強い", "とても強い" },
+			new string[] { "とても易しい", "易しい", "普通", "難しい", "とても難しい" },
+			new string[] { "とても少ない", "少ない", "普通", "多い", "とても多い" },
+			new string[] { "とても弱い", "弱い", "普通", "強い", "とても強い" },
 		};
 		public static readonly string[] INFO_DIFFICULTSTR4 = { "難易度", "払い出し", "アームの強さ" };
 

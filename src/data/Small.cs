@@ -66,7 +66,7 @@ namespace data
 		// By event row: {generation, play money added}
 		public static readonly int[][] EVENTOCCUR_DATA =
 		{
-			new[] { 0, 5 }, new[] { 1, 10 }, new[] { 2, 10 }, new[] { 3, 20 }, new[] { 4, 20 }, new[] { 5, 30 },
+			new int[] { 0, 5 }, new int[] { 1, 10 }, new int[] { 2, 10 }, new int[] { 3, 20 }, new int[] { 4, 20 }, new int[] { 5, 30 },
 		};
 	}
 }

@@ -16,7 +16,6 @@ namespace data
 		public int heart_ = 100;
 		public int popular_;
 		public int develPoint_;
-		public int[] moneyKind_ = new int[16];	// money in and out, by kind
 		public int[] activityMeter_ = new int[2];
 		public int eventFlg_;
 		public HashSet<int> alreadyEvent_ = new HashSet<int>();
@@ -195,7 +194,7 @@ namespace data
 			return false;
 		}
 
-		public GameData GetVacanceGameData() { return vacanceGame_ ?? (GameData)gameDataList_.ElementAt( 0 ); }
+		public GameData GetVacanceGameData() { return vacanceGame_ != null ? vacanceGame_ : (GameData)gameDataList_.ElementAt( 0 ); }
 
 		public GameData GetGameRoomGameData() { return (GameData)gameDataList_.ElementAt( System.Math.Max( grData_[0], 0 ) ); }
 
@@ -216,7 +215,7 @@ namespace data
 
 		public Human GetCharaInTownFromCharaInfoWindow( GuestData guest )
 		{
-			foreach ( Vector v in new[] { clerkList_, guestList_ } )
+			foreach ( Vector v in new Vector[] { clerkList_, guestList_ } )
 			{
 				for ( int i = 0 ; i < v.Size() ; i++ )
 				{

@@ -14,7 +14,7 @@ namespace event1
 		public static void Run( string script, string name )
 		{
 			bririlin.unity.Player.Log( "script \"" + script + "\"" );
-			foreach ( string cmd in ( script ?? string.Empty ).Split( ';', System.StringSplitOptions.RemoveEmptyEntries ) )
+			foreach ( string cmd in ( script != null ? script : string.Empty ).Split( ';', System.StringSplitOptions.RemoveEmptyEntries ) )
 			{
 				string[] w = cmd.Trim().Split( ' ' );
 				SubForm sub = new SubForm( SubForm.TYPE_GET_OBJ_WIN );

@@ -73,12 +73,12 @@ namespace form
 		public void PushFontSize( Graphics g, int size )
 		{
 			fontSizes_.Push( g.GetFont().size_ );
-			g.SetFont( new Font { size_ = size } );
+			g.SetFont( new Font( size ) );
 		}
 
 		public void BackFontSize( Graphics g )
 		{
-			g.SetFont( new Font { size_ = fontSizes_.Pop() } );
+			g.SetFont( new Font( fontSizes_.Pop() ) );
 		}
 	}
 }

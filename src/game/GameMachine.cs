@@ -7,7 +7,7 @@ namespace game
 	{
 		private readonly GameData gameData_;
 		public int gameDifficult_ = 2;
-		public data.ItemData prizeItem_;	// a UFO catcher's prize
+		public ItemData prizeItem_;	// a UFO catcher's prize
 		// What the machine earns a play and how much guests like it, from its game and difficulty.
 		public int playPrice_;
 		public int appeal_;

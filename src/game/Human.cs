@@ -7,7 +7,7 @@ namespace game
 	public class Human
 	{
 		// Keyframes of the people's walk, by animation.
-		public static readonly int[][] HUMAN_ANIME = { new[] { 0, 8 }, new[] { 0, 8 }, new[] { 0, 8 }, new[] { 0, 10, 20 } };
+		public static readonly int[][] HUMAN_ANIME = { new int[] { 0, 8 }, new int[] { 0, 8 }, new int[] { 0, 8 }, new int[] { 0, 10, 20 } };
 
 		private readonly GuestData chara_;
 		public int[] address_ = new int[2];

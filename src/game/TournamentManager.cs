@@ -17,7 +17,11 @@ namespace game
 
 		public static TournamentManager GetInstance()
 		{
-			return instance_ ??= new TournamentManager();
+			if ( instance_ == null )
+			{
+				instance_ = new TournamentManager();
+			}
+			return instance_;
 		}
 
 		public void ChangeState( int state ) { state_ = state; }

@@ -43,11 +43,11 @@ namespace main
 		/// <summary>Reads data/master.txt: one record a line, kind first, '#' starts a comment.</summary>
 		public void LoadMaster( string path )
 		{
-			var g = new List<GuestData>(); var it = new List<ItemData>(); var bg = new List<BaseGameData>();
-			var ac = new List<ActivityData>(); var tm = new List<TMData>(); var tb = new List<TMBonusData>();
-			var hs = new List<HscData>(); var ru = new List<RankUpTerm>(); var sp = new List<SpCornerData>();
-			var ch = new List<ActChara>(); var fc = new List<int[]>(); var sg = new List<int[]>();
-			var sl = new List<string>();
+			List<GuestData> g = new List<GuestData>(); List<ItemData> it = new List<ItemData>(); List<BaseGameData> bg = new List<BaseGameData>();
+			List<ActivityData> ac = new List<ActivityData>(); List<TMData> tm = new List<TMData>(); List<TMBonusData> tb = new List<TMBonusData>();
+			List<HscData> hs = new List<HscData>(); List<RankUpTerm> ru = new List<RankUpTerm>(); List<SpCornerData> sp = new List<SpCornerData>();
+			List<ActChara> ch = new List<ActChara>(); List<int[]> fc = new List<int[]>(); List<int[]> sg = new List<int[]>();
+			List<string> sl = new List<string>();
 			foreach ( string line in File.ReadAllLines( path ) )
 			{
 				string l = line.Split( '#' )[0].Trim();
@@ -56,7 +56,7 @@ namespace main
 					continue;
 				}
 				string[] a = l.Split( ',' );
-				string[] f = a[1..];
+				string[] f = l.Substring( a[0].Length + 1 ).Split( ',' );
 				switch ( a[0] )
 				{
 				case "guest": g.Add( new GuestData( f ) ); break;
@@ -130,13 +130,11 @@ namespace main
 		public void AddMoney( int money, int kind )
 		{
 			User.money_ += money;
-			User.moneyKind_[kind] += money;
 		}
 
 		public void SubMoney( int money, int kind )
 		{
 			User.money_ -= money;
-			User.moneyKind_[kind] -= money;
 		}
 
 		// Drawing helpers: numbers, money and marks as the screen shows them.
@@ -152,7 +150,7 @@ namespace main
 
 		public void DrawSeb( Graphics g, int x, int y, Sprite seb, Image img, int frame )
 		{
-			seb.Draw( g, x, y, new[] { img } );
+			seb.Draw( g, x, y, new Image[] { img } );
 		}
 
 		public void DrawNumImage( Graphics g, int set, int value, int x, int y, int anchor, int digits )

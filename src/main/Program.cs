@@ -27,7 +27,13 @@ namespace main
 			new UserData( app );
 			MyFormBase.canvas_ = new Canvas();
 			MyFormBase.formMan_ = new FormManager( MyFormBase.canvas_, app.frmGame_ );
-			return new Player( MyFormBase.formMan_, MyFormBase.canvas_, type => new SubForm( type ), Resolve, Status );
+			return new Player( MyFormBase.formMan_, MyFormBase.canvas_, Open, Resolve, Status );
+		}
+
+		// What an 'open' command opens.
+		private static Form Open( int type )
+		{
+			return new SubForm( type );
 		}
 
 		// The object that an index in an 'open' command names, from the list that holds its type.
@@ -37,7 +43,7 @@ namespace main
 			{
 				return MyFormBase.udat_.gameMachineList_.ElementAt( index );
 			}
-			foreach ( var f in typeof( AppData ).GetFields() )
+			foreach ( System.Reflection.FieldInfo f in typeof( AppData ).GetFields() )
 			{
 				if ( f.FieldType == type.MakeArrayType() )
 				{

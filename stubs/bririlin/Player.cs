@@ -113,7 +113,11 @@ namespace bririlin.unity
 					break;
 				}
 			}
-			catch ( Exception e ) when ( !( e is TargetInvocationException ) )
+			catch ( TargetInvocationException )
+			{
+				throw;
+			}
+			catch ( Exception e )
 			{
 				sb.Append( "  error: " ).Append( e.GetType().Name ).Append( ": " ).Append( e.Message ).Append( '\n' );
 			}
@@ -145,7 +149,7 @@ namespace bririlin.unity
 			}
 			sb.Append( "\n  top:" );
 			Form top = formMan_.Top;
-			foreach ( string n in new[] { "select_", "page_", "frame_", "scrollValue_", "result_" } )
+			foreach ( string n in new string[] { "select_", "page_", "frame_", "scrollValue_", "result_" } )
 			{
 				FieldInfo fi = top.GetType().GetField( n );
 				if ( fi != null )

@@ -7,12 +7,14 @@ namespace bririlin.unity.surface
 {
 	public class Font
 	{
-		public int size_ = 12;
+		public int size_;
+
+		public Font( int size ) { size_ = size; }
 
 		public int StringWidth( string s )
 		{
 			int w = 0;
-			foreach ( char c in s ?? string.Empty )
+			foreach ( char c in s != null ? s : string.Empty )
 			{
 				w += ( c < 0x100 || ( c >= 0xFF61 && c <= 0xFF9F ) ) ? 6 : 12;
 			}
@@ -34,7 +36,7 @@ namespace bririlin.unity.surface
 		public const int TOP = 16;
 
 		public readonly List<string> log_ = new List<string>();
-		private Font font_ = new Font();
+		private Font font_ = new Font( 12 );
 		private int color_;
 
 		public Font GetFont() { return font_; }
