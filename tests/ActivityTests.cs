@@ -21,14 +21,14 @@ namespace tests
 			Run( "down", "ok" );
 			Assert.Equal( "GameForm 43 45", Stack() );
 			InviteTwo();
-			Assert.Equal( new object[] { App.guestData_[3], App.guestData_[4] }, new[] { User.activityCapList_.ElementAt( 0 ), User.activityCapList_.ElementAt( 1 ) } );
+			Assert.Equal( new object[] { App.guestData_[3], App.guestData_[4] }, new object[] { User.activityCapList_.ElementAt( 0 ), User.activityCapList_.ElementAt( 1 ) } );
 			Run( "down", "ok" );
 			Assert.Equal( 30000 - ( 1000 + 50 + 200 + 150 ), User.money_ );
 			Assert.Equal( "GameForm 47", Stack() );
 			Run( "ok" );
 			Assert.Equal( "GameForm 40", Stack() );
 			// Liking for the fighting game: タロウ 40, ハナコ 10.
-			Assert.Equal( new[] { 5 + 2, 10 }, new[] { Top.value2_, Top.value3_ } );
+			Assert.Equal( new int[] { 5 + 2, 10 }, new int[] { Top.value2_, Top.value3_ } );
 			Run( "ok" );
 			Assert.Equal( 7, User.popular_ );
 			Assert.Equal( 10, User.activityMeter_[0] );
@@ -58,7 +58,7 @@ namespace tests
 		{
 			Run( "open 43 activityData_=0", "soft 56" );
 			Assert.Equal( 4, User.activityCapList_.Size() );
-			foreach ( GuestData g in new[] { (GuestData)User.activityCapList_.ElementAt( 0 ), (GuestData)User.activityCapList_.ElementAt( 3 ) } )
+			foreach ( GuestData g in new GuestData[] { (GuestData)User.activityCapList_.ElementAt( 0 ), (GuestData)User.activityCapList_.ElementAt( 3 ) } )
 			{
 				Assert.True( g.state_ == 1 && g.charaType_ == 0 );
 			}
@@ -111,7 +111,7 @@ namespace tests
 			Run( "ok" );
 			Assert.Equal( "GameForm 71 76", Stack() );
 			int[] rise = (int[])Top.ary2.ElementAt( 0 );
-			Assert.Equal( new[] { 3, 0 }, rise[0..2] );
+			Assert.Equal( new int[] { 3, 0 }, new int[] { rise[0], rise[1] } );
 			Assert.Equal( power + rise[2], App.guestData_[3].param_[0] );
 			Assert.Contains( "\"ｹﾞｰﾑ\"", Run( "draw" ) );
 			Run( "ok" );
@@ -148,7 +148,7 @@ namespace tests
 		{
 			User.activityCapList_.AddElement( App.guestData_[9] );
 			string s = Run( "open 45", "draw", "right", "draw", "right", "draw", "right", "draw" );
-			foreach ( string t in new[] { "\"好み\"", "\"費用\"", "\"ﾊﾞﾄﾙｷｬﾗ\"", "\"強さ\"", "\"仲良し\"", "\"1ﾌﾟﾚｲ料金\"", "\"ｹﾞｰﾑ\"", "\"ﾗｯｸ\"", "\"参加者を誘う\"", "\"おまかせ\"", "meter " } )
+			foreach ( string t in new string[] { "\"好み\"", "\"費用\"", "\"ﾊﾞﾄﾙｷｬﾗ\"", "\"強さ\"", "\"仲良し\"", "\"1ﾌﾟﾚｲ料金\"", "\"ｹﾞｰﾑ\"", "\"ﾗｯｸ\"", "\"参加者を誘う\"", "\"おまかせ\"", "meter " } )
 			{
 				Assert.Contains( t, s );
 			}

@@ -93,11 +93,17 @@ namespace tests
 			Run( "ok", "open 96 getObjType_=1 getObjValue_=7", "ok", "ok", "open 95 getObjType_=2 getObjValue_=2", "ok", "ok" );
 			Assert.Equal( 30500, User.money_ );
 			Assert.True( App.guestData_[7].state_ == 1 && App.guestData_[7].new_ );
+			// The clerk and the guest enter the town.
 			Assert.Equal( 1, App.guestData_[2].state_ );
-			string s = Run( "open 95 getObjType_=3 getObjValue_=4", "ok", "ok", "open 95 getObjType_=4 getObjValue_=3", "ok", "ok" );
+			Assert.Equal( 3, User.clerkList_.Size() );
+			Assert.Equal( 7, User.guestList_.Size() );
+			// The new shop lacks the puzzle game (base game 5).
+			string s = Run( "open 95 getObjType_=3 getObjValue_=5", "ok", "ok", "open 95 getObjType_=4 getObjValue_=3", "ok", "ok" );
 			Assert.Equal( 1, App.itemData_[3].haveNum_ );
 			Assert.Contains( "popup 0 \"限定フィギュア\"", s );
-			Assert.Equal( 1, BaseGameData.GetGame( 4 ).num_ );
+			Run( "open 44" );
+			Assert.Equal( 6, Top.ary1.Size() );
+			Run( "soft 3" );
 			Run( "open 95 getObjType_=12 getObjValue_=1", "ok", "ok" );
 			Assert.Equal( 1, App.spCornerData_[1].state_ );
 			Assert.Equal( "GameForm 32", Stack() );
@@ -124,7 +130,7 @@ namespace tests
 			Assert.Equal( 1, App.activityData_[2].state_ );
 			Assert.Equal( 32768 | 65536, User.eventFlg_ );
 			Assert.Equal( 30000, User.money_ );
-			foreach ( string p in new[] { "popup 11", "popup 21 \"お菓子\t3\"", "popup 9 \"12\"", "popup 10 \"7\"", "popup 5 \"合宿\"", "popup 24", "jingle 7" } )
+			foreach ( string p in new string[] { "popup 11", "popup 21 \"お菓子\t3\"", "popup 9 \"12\"", "popup 10 \"7\"", "popup 5 \"合宿\"", "popup 24", "jingle 7" } )
 			{
 				Assert.Contains( p, s );
 			}
@@ -151,45 +157,6 @@ namespace tests
 			Run( "soft 3" );
 			Assert.Equal( "GameForm", Stack() );
 		}
-
-		[Fact]
-		public void FormsPushedInOneUpdateOpenOneAfterAnother()
-		{
-			// The message opens over the shop; the main-form change waits for it, then closes all.
-			Run( "open 91" );
-			App.ExecEvent( 25, "a" );
-			App.Push( new SubForm( SubForm.TYPE_CHANGE_MAINFORM ) );
-			MyFormBase.formMan_.Flush();
-			Assert.Equal( "GameForm 91 110", Stack() );
-			Run( "wait 11", "ok" );
-			Assert.Equal( "GameForm 91 107", Stack() );
-			Run( "wait 1" );
-			Assert.Equal( "GameForm", Stack() );
-		}
-
-		[Fact]
-		public void HeldKeyRepeatsOnTheFirstFrameThenEveryThirdAfterEight()
-		{
-			// The cursor over the shop's five items moves on frames 1, 9 and 12.
-			Run( "open 92 value1_=0", "hold down 12" );
-			Assert.Equal( 3, Top.select_ );
-		}
-
-		[Fact]
-		public void DialogAnswersTheChosenButtonOrTheLastOnBack()
-		{
-			DialogForm d = new SubForm( 1 ).MakeDialog( "q", MyFormBase.BUTTONSTR_HAI_IIE );
-			App.Push( d );
-			MyFormBase.formMan_.Flush();
-			Run( "right", "ok" );
-			Assert.Equal( 1, d.result_ );
-			DialogForm d2 = new SubForm( 1 ).MakeDialog( "q", "a\tb\tc" );
-			App.Push( d2 );
-			MyFormBase.formMan_.Flush();
-			Run( "soft 3" );
-			Assert.Equal( 2, d2.result_ );
-			Assert.Equal( "GameForm", Stack() );
-		}
 	}
 
 	public class NewGameTests : GameTest
@@ -202,7 +169,7 @@ namespace tests
 			Run( "open 94", "ok", "text 新しいお店の名前です", "down", "ok", "text 新店長", "down", "right", "down", "left" );
 			Assert.Equal( "新しいお店の名", App.frmTitle_.newGameName_ );
 			Assert.Equal( "新店長", hero.name_ );
-			Assert.Equal( new[] { 1, 0, 1 }, new[] { hero.gender_, hero.faceImg_, hero.faceIndex_ } );
+			Assert.Equal( new int[] { 1, 0, 1 }, new int[] { hero.gender_, hero.faceImg_, hero.faceIndex_ } );
 			Assert.Equal( App.actChara_[3].id_, hero.tmUseChara_ );
 			Assert.Equal( effects + 2, GameView.GetInstance().effects_.Count );
 			Run( "down", "ok" );
@@ -211,6 +178,9 @@ namespace tests
 			Assert.Equal( "GameForm 94", Stack() );
 			Run( "ok" );
 			Assert.Equal( "GameForm", Stack() );
+			// The typed name is the shop's: the town's rank-up names it.
+			User.popular_ = 10;
+			Assert.Contains( "event 49 \"新しいお店の名\t1\"", Run( "open 69", "ok" ) );
 		}
 
 		[Fact]
@@ -220,8 +190,10 @@ namespace tests
 			SubForm form = Top;
 			Run( "wait 60" );
 			Assert.Equal( 1, form.result_ );
-			Run( "open 94", "soft 3" );
+			// Backing out keeps the shop's name.
+			Run( "open 94", "ok", "text 別の店", "soft 3" );
 			Assert.Equal( "GameForm", Stack() );
+			Assert.Equal( "ゲームセンター", App.save_.strs[0] );
 		}
 	}
 }

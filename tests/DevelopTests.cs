@@ -26,7 +26,7 @@ namespace tests
 			Assert.Equal( 1, App.baseGameData_[1].develNum_ );
 			Assert.Equal( "GameForm 53", Stack() );
 			Run( "hold ok 160" );
-			Assert.Equal( new[] { 4, 60 }, Top.devel_ );
+			Assert.Equal( new int[] { 4, 60 }, Top.devel_ );
 			Run( "ok" );
 			Assert.Equal( "GameForm 57", Stack() );
 		}
@@ -52,13 +52,13 @@ namespace tests
 			int[] param = (int[])game.param_.Clone();
 			int[] add = (int[])User.ary_develAdd_.Clone();
 			// ミキ: 20 20 40 30 over 5, two concepts; the plush (id 0, 100) and the sweets (id 1, 50).
-			Assert.Equal( new[] { 8, 8, 12, 10, 2, 1, 0, 0, 0, 0, 0, 5 }, add );
+			Assert.Equal( new int[] { 8, 8, 12, 10, 2, 1, 0, 0, 0, 0, 0, 5 }, add );
 			Run( "ok", "ok", "ok", "ok", "ok", "ok", "ok" );
 			Assert.Equal( param, game.param_ );
 			Run( "ok" );
-			Assert.Equal( new[] { param[0] + 8, param[1] + 12, param[2] + 10, param[3] + 8 }, game.param_ );
-			Assert.Equal( new[] { 2, 1, 0, 0, 0, 0 }, game.generationPopular_ );
-			Assert.Equal( new[] { 0, 5 }, game.genderPopular_ );
+			Assert.Equal( new int[] { param[0] + 8, param[1] + 12, param[2] + 10, param[3] + 8 }, game.param_ );
+			Assert.Equal( new int[] { 2, 1, 0, 0, 0, 0 }, game.generationPopular_ );
+			Assert.Equal( new int[] { 0, 5 }, game.genderPopular_ );
 			Run( "right", "left" );
 			Assert.Equal( param[0] + 8, game.param_[0] );
 			Run( "ok" );
@@ -78,9 +78,10 @@ namespace tests
 		[Fact]
 		public void GaugeStepsFireOnTheirFramesThenOkMovesOn()
 		{
-			User.ary_develAdd_[0] = 3;
-			User.ary_develAdd_[2] = 4;
-			User.develGame_ = BaseGameData.GetGame( 0 );
+			// The development works out its additions on its first frame; ミキ's four parameters
+			// give four gauge steps, at frames 10, 20, 30 and 40.
+			Plan();
+			Run( "down", "ok", "wait 1" );
 			string s = Run( "open 52", "wait 10" );
 			Assert.Contains( "effect 25 at 120,120", s );
 			Assert.Contains( "se 24", s );
@@ -88,20 +89,21 @@ namespace tests
 			Assert.Equal( 0, Top.page_ );
 			Assert.DoesNotContain( "se 24", Run( "wait 8" ) );
 			Assert.Contains( "se 24", Run( "wait 1" ) );
-			Run( "wait 20", "ok" );
+			Run( "wait 41", "ok" );
 			Assert.Equal( 1, Top.page_ );
 			Run( "ok", "ok" );
-			Assert.Equal( "GameForm 55", Stack() );
+			Assert.Equal( "GameForm 53 55", Stack() );
 		}
 
 		[Fact]
 		public void StartAndLocationTestClose()
 		{
 			Assert.Contains( "popup 16", Run( "open 54", "ok" ) );
-			User.develGame_ = BaseGameData.GetGame( 0 );
-			Assert.Contains( "number 210 200,100", Run( "open 58", "draw" ) );
+			// The trial of the fighting game in development: its price by its appeal, 500 * 90 / 100.
+			Plan();
+			Assert.Contains( "number 450 200,100", Run( "open 58", "draw" ) );
 			Run( "ok" );
-			Assert.Equal( "GameForm", Stack() );
+			Assert.Equal( "GameForm 48", Stack() );
 		}
 	}
 }

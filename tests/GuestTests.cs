@@ -11,11 +11,12 @@ namespace tests
 		{
 			App.guestData_[4].new_ = true;
 			Run( "open 24", "left", "up" );
-			Assert.Equal( new[] { 3, 5, 1 }, new[] { Top.page_, Top.select_, Top.scrollValue_ } );
+			Assert.Equal( new int[] { 3, 5, 1 }, new int[] { Top.page_, Top.select_, Top.scrollValue_ } );
 			Run( "ok" );
 			Assert.False( App.guestData_[4].new_ );
 			string s = Run( "soft 3", "open 23", "draw", "right", "draw", "right", "draw", "right", "draw" );
-			foreach ( string t in new[] { "お客一覧 1/4", "\"ﾊﾞﾄﾙｷｬﾗ\"", "\"ﾌﾟﾚｲ料金\"", "\"ﾗｯｸ\"", "\"メダル数\"", "\"景品獲得\"", "お客一覧 4/4" } )
+			// タロウ's medals and kinds of UFO prizes, from the master data.
+			foreach ( string t in new string[] { "お客一覧 1/4", "\"ﾊﾞﾄﾙｷｬﾗ\"", "\"ﾌﾟﾚｲ料金\"", "\"ﾗｯｸ\"", "\"メダル数\"", "\"景品獲得\"", "お客一覧 4/4", "number 120 139,94", "number 2 196,94" } )
 			{
 				Assert.Contains( t, s );
 			}
@@ -25,12 +26,15 @@ namespace tests
 		}
 
 		[Fact]
-		public void ArrivalsMakeTheGuestsAppear()
+		public void ArrivalsAppearAndEnterTheTown()
 		{
 			Assert.Contains( "jingle 8", Run( "open 77", "ok" ) );
 			Assert.Equal( "GameForm 77", Stack() );
 			Run( "wait 38", "ok" );
 			Assert.Equal( 1, App.guestData_[7].state_ );
+			// ゴロウ walks in the shop: the camera follows him.
+			Assert.Contains( "camera state 1", Run( "open 80 guestData_=7", "ok" ) );
+			Assert.Same( App.guestData_[7], App.camera.subPlayer_.GetCharaData() );
 			App.guestData_[7].state_ = 0;
 			Run( "open 78", "hold ok 20", "ok" );
 			Assert.Equal( "GameForm", Stack() );
@@ -49,13 +53,13 @@ namespace tests
 			Assert.Equal( "GameForm", Stack() );
 			Run( "open 80 guestData_=7 isConfirm_=1", "ok" );
 			Assert.Equal( "GameForm", Stack() );
-			App.guestData_[3].ufoGet_[1] = 2;
+			// タロウ's UFO prizes: the sweets and the figure.
 			Run( "open 80 guestData_=3", "down", "ok" );
-			Assert.Equal( 1, Top.ary1.Size() );
+			Assert.Equal( new object[] { App.itemData_[1], App.itemData_[3] }, Items( Top.ary1 ) );
 			Run( "soft 3", "down", "ok" );
 			Assert.Equal( App.baseGameData_[0], Top.ary1.ElementAt( 0 ) );
 			Run( "soft 3", "down", "ok" );
-			Assert.Equal( new object[] { App.guestData_[4], App.guestData_[5], App.guestData_[6] }, new[] { Top.ary1.ElementAt( 0 ), Top.ary1.ElementAt( 1 ), Top.ary1.ElementAt( 2 ) } );
+			Assert.Equal( new object[] { App.guestData_[4], App.guestData_[5], App.guestData_[6] }, new object[] { Top.ary1.ElementAt( 0 ), Top.ary1.ElementAt( 1 ), Top.ary1.ElementAt( 2 ) } );
 			Assert.Contains( "all forms redrawn", Run( "soft 3", "up" ) );
 		}
 
@@ -64,7 +68,7 @@ namespace tests
 		{
 			App.guestData_[2].charaType_ = 1;
 			Run( "open 85", "ok", "right", "right" );
-			Assert.Equal( new[] { 2, 2, 0 }, new[] { App.guestData_[0].uniform_, App.guestData_[1].uniform_, App.guestData_[2].uniform_ } );
+			Assert.Equal( new int[] { 2, 2, 0 }, new int[] { App.guestData_[0].uniform_, App.guestData_[1].uniform_, App.guestData_[2].uniform_ } );
 			Run( "down", "ok" );
 			Assert.Equal( "GameForm 85 86 84", Stack() );
 		}

@@ -42,7 +42,7 @@ namespace tests
 			string s = string.Empty;
 			foreach ( kfw.Form f in MyFormBase.formMan_.Forms )
 			{
-				s += ( f is SubForm sub ? sub.type_.ToString() : f.GetType().Name ) + " ";
+				s += ( f is SubForm ? ( (SubForm)f ).type_.ToString() : f.GetType().Name ) + " ";
 			}
 			return s.Trim();
 		}

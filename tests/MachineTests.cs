@@ -1,6 +1,8 @@
+using System.Collections.Generic;
 using data;
 using form;
 using game;
+using surface;
 using Xunit;
 
 namespace tests
@@ -16,7 +18,7 @@ namespace tests
 			Assert.Equal( 1, Top.select_ );
 			// The last page (no setting) is empty: the cursor stays, confirm does nothing.
 			Run( "left", "down", "ok" );
-			Assert.Equal( new[] { 3, 0 }, new[] { Top.page_, Top.select_ } );
+			Assert.Equal( new int[] { 3, 0 }, new int[] { Top.page_, Top.select_ } );
 			Assert.Equal( "GameForm 27", Stack() );
 			Run( "left", "ok" );
 			Assert.Same( Machine( 4 ), Top.gameMachine_ );
@@ -51,7 +53,7 @@ namespace tests
 			{
 				levels[i] = Machine( i ).gameDifficult_;
 			}
-			Assert.Equal( new[] { 0, 0, 0, 4, 4 }, levels );
+			Assert.Equal( new int[] { 0, 0, 0, 4, 4 }, levels );
 		}
 
 		[Fact]
@@ -90,7 +92,8 @@ namespace tests
 			Assert.Equal( 1, Machine( 0 ).gameDifficult_ );
 			Assert.Equal( 300 * 9 / 10, Machine( 0 ).playPrice_ );
 			Assert.Contains( "effect 7", s );
-			Assert.Equal( new[] { 70, 100, 359, 88, 0 }, surface.GameView.GetInstance().effects_[^1].arg_ );
+			List<TouchEffect> effects = GameView.GetInstance().effects_;
+			Assert.Equal( new int[] { 70, 100, 359, 88, 0 }, effects[effects.Count - 1].arg_ );
 			Run( "soft 3" );
 			Assert.Equal( 2, Machine( 0 ).gameDifficult_ );
 			Run( "open 90 gameMachine_=0", "right", "down", "soft 1" );

@@ -8,8 +8,12 @@ namespace tests
 		[Fact]
 		public void ChallengeWithThreeGuestsRaisesTheGamesCost()
 		{
+			// After an activity of four, every guest who has appeared is still listed.
+			Run( "open 43 activityData_=0", "soft 56", "down", "down", "ok", "ok", "ok" );
+			Assert.Equal( 4, User.activityCapList_.Size() );
 			Run( "open 64", "ok", "ok" );
 			Assert.Equal( "GameForm 64 66", Stack() );
+			Assert.Equal( 6, Top.ary1.Size() );
 			// One guest twice does not count.
 			Run( "ok", "ok", "down", "ok" );
 			Assert.Equal( "GameForm 64 66", Stack() );
@@ -66,16 +70,17 @@ namespace tests
 		[Fact]
 		public void TermKindsAreCheckedAgainstTheShop()
 		{
-			// Clerks 3, tournament wins 1, game rooms 1, developed games 1.
-			RankUpTerm term = new RankUpTerm( "0,5,3,8,1,10,1,9,1".Split( ',' ) );
-			term.CheckTerms();
-			Assert.Equal( new[] { false, false, false, false }, RankUpTerm.rankUpTerm_ch );
-			User.clerkList_.AddElement( null );
-			User.tmTotalData_[1] = 1;
-			User.grNum_ = 1;
-			BaseGameData.GetGame( 0 ).develop_ = true;
-			term.CheckTerms();
-			Assert.Equal( new[] { true, true, true, true }, RankUpTerm.rankUpTerm_ch );
+			// Rank 1: money, guests and machines met, no tournament won yet.
+			User.nowRank_ = 1;
+			Run( "open 69", "soft 3" );
+			Assert.Equal( new bool[] { true, true, true, false }, RankUpTerm.rankUpTerm_ch );
+			// Rank 4: money, clerks, tournament wins, popularity; a third clerk hired.
+			User.nowRank_ = 4;
+			Run( "open 69", "soft 3" );
+			Assert.Equal( new bool[] { false, false, false, false }, RankUpTerm.rankUpTerm_ch );
+			Run( "open 87", "ok", "ok", "wait 1", "ok", "ok", "wait 11", "ok", "open 69", "soft 3" );
+			Assert.Equal( new bool[] { false, true, false, false }, RankUpTerm.rankUpTerm_ch );
 		}
+
 	}
 }
