@@ -371,6 +371,7 @@ namespace form {
 							// Machines with playHow_ 0 take the chosen level as is; all others
 							// take it mirrored. For a chosen 1, the others get 4 - 1 = 3.
 							gameMachine.gameDifficult_ = ((baseGameData.playHow_ == 0) ? workI_[WORKI_SETTING_VALUE] : (4 - workI_[WORKI_SETTING_VALUE]));
+							gameMachine.UpdateParam();
 						}
 						return Pop();
 					}
@@ -843,6 +844,7 @@ namespace form {
 				} else {
 					if (apdat_.IsPushSoftLabel(3)) {
 						gameMachine_.gameDifficult_ = workI_[WORKI_SETTING_VALUE_INIT];
+						gameMachine_.UpdateParam();
 						return Pop();
 					}
 				}

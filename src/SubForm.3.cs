@@ -133,7 +133,7 @@ namespace form {
 						Draw_icon(g, posx - 18 -5, posy, 28, 1);
 						g.DrawString(MyFormBase.LT("仲良し"), posx-5, posy);
 						g.SetColor(SC_WINDOW_BLACK);
-						g.DrawString("1ﾌﾟﾚｲ料金" ,164, posy);
+						g.DrawString(MyFormBase.LT("1ﾌﾟﾚｲ料金") ,164, posy);
 					}else{
 						Draw_icon(g, posx - 18, posy, 28, 1);
 						g.DrawString(MyFormBase.LT("仲良し"), posx, posy);
@@ -173,7 +173,7 @@ namespace form {
 						PushFontSize(g, 10);
 						g.DrawString(MyFormBase.LT("仲良し"), posx, posy + 1);
 						g.SetColor(SC_WINDOW_BLACK);
-						g.DrawString("1ﾌﾟﾚｲ料金" ,169, posy + 1);
+						g.DrawString(MyFormBase.LT("1ﾌﾟﾚｲ料金") ,169, posy + 1);
 						BackFontSize(g);
 					}else{
 						g.DrawString(MyFormBase.LT("仲良し"), posx, posy );

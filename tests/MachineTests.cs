@@ -54,6 +54,7 @@ namespace tests
 				levels[i] = Machine( i ).gameDifficult_;
 			}
 			Assert.Equal( new int[] { 0, 0, 0, 4, 4 }, levels );
+			Assert.Equal( 300 * 8 / 10, Machine( 0 ).playPrice_ );
 		}
 
 		[Fact]
@@ -96,6 +97,7 @@ namespace tests
 			Assert.Equal( new int[] { 70, 100, 359, 88, 0 }, effects[effects.Count - 1].arg_ );
 			Run( "soft 3" );
 			Assert.Equal( 2, Machine( 0 ).gameDifficult_ );
+			Assert.Equal( 300, Machine( 0 ).playPrice_ );
 			Run( "open 90 gameMachine_=0", "right", "down", "soft 1" );
 			Assert.Equal( 3, Machine( 0 ).gameDifficult_ );
 			Assert.Contains( 105, User.alreadyEvent_ );
