@@ -33,7 +33,7 @@ namespace surface
 		public TouchEffect AddEffect( int kind, int x, int y, int layer, object arg )
 		{
 			TouchEffect e = new TouchEffect();
-			e.arg_ = arg as int[];
+			e.arg_ = (int[])arg;
 			effects_.Add( e );
 			Player.Log( "effect " + kind + ( x != 0 || y != 0 ? " at " + x + "," + y : "" ) );
 			return e;

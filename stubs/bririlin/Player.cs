@@ -113,10 +113,6 @@ namespace bririlin.unity
 					break;
 				}
 			}
-			catch ( TargetInvocationException )
-			{
-				throw;
-			}
 			catch ( Exception e )
 			{
 				sb.Append( "  error: " ).Append( e.GetType().Name ).Append( ": " ).Append( e.Message ).Append( '\n' );
