@@ -31,7 +31,7 @@ namespace form
 						g.DrawImage( apdat_.resCom_.img[147], 10, y + 2 );
 					}
 					g.SetColor( SC_WINDOW_BLACK );
-					g.DrawString( item.name_ + ( item.isAutoStock_ ? " (" + AppData.softLabels_[TYPE_DEVEL_NV_DEVELSTART] + ")" : "" ), 30, y );
+					g.DrawString( item.name_ + ( item.isAutoStock_ ? " (" + AppData.softLabels_[54] + ")" : "" ), 30, y );
 					if ( type_ == TYPE_SHOPPING_ITEMSELECT )
 					{
 						apdat_.Draw_money( g, 170, y, item.GetPrice( value1_ ), 11 );

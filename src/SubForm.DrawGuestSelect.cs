@@ -53,7 +53,7 @@ namespace form {
 			}
 
 			apdat_.DrawWindow(g, 220, DEF_WSIZE_H1 + headH2, 0, s);
-			apdat_.DrawBox(g, 17, TYPE_GAMEROOM2_SELE_GUESTADD - headH2 / 2, 219, TYPE_GAMEROOM2_SELE_GUESTADD - headH2 / 2 + 110 + headH2);
+			apdat_.DrawBox(g, 17, 74 - headH2 / 2, 219, 74 - headH2 / 2 + 110 + headH2);
 			
 			if(type == TYPE_CLERK_MANAGE || type == 45 || type == 46 || type == TYPE_GAMEROOM2_SELE_GUEST || type == TYPE_GAMEROOM2_SELE_GUESTADD || type == 34 || type == 23 || type == TYPE_GAMEROOM2_FINISH_BONUS){
 				Draw_titleBarArrow(g, 220, DEF_WSIZE_H1 + headH2);
@@ -66,7 +66,7 @@ namespace form {
 			int posy2 = 0;
 			
 			Font font = g.GetFont();
-			posy = TYPE_AS_RANKUP_TOWN_ANIME - headH2 / 2;
+			posy = 70 - headH2 / 2;
 			g.SetColor(SC_WINDOW_BLACK);
 			if(type == TYPE_CLERK_MANAGE){
 				if(page_ == 0){
@@ -88,15 +88,15 @@ namespace form {
 					g.DrawString(MyFormBase.LT("ﾊﾞﾄﾙｷｬﾗ"),117, posy);
 					g.DrawString(MyFormBase.LT("強さ"),182, posy);
 				}else if(page_ == 1){
-					posx = TYPE_ASSO_CHALLENGE_ANIME_NEWVER;
+					posx = 67;
 					g.DrawImage(apdat_.resCom_.img[38], posx, posy + 2);
-					posx = TYPE_BEFRIEND10;
+					posx = 104;
 					Draw_icon(g, posx, posy - 2, 19, 0);
 					g.DrawString(GuestData.PARAM_NAME[0] ,posx + 18, posy);
 					posx = 171;
 					g.DrawString(MyFormBase.LT("出場数"),posx, posy);
 				}else if(page_ == 2){
-					posx = TYPE_APLAN_TOP_FINISH;
+					posx = 61;
 
 					g.DrawString(MyFormBase.LT("勝ち数"),posx, posy);
 
@@ -128,7 +128,7 @@ namespace form {
 					
 				}else if(page_ == 2){
 					g.DrawString(MyFormBase.LT("名前"),30, posy);
-					posx = HSCPOS_Y;
+					posx = 135;
 					if (En()){
 						Draw_icon(g, posx - 18 -5, posy, 28, 1);
 						g.DrawString(MyFormBase.LT("仲良し"), posx-5, posy);
@@ -141,7 +141,7 @@ namespace form {
 						g.DrawString("1ﾌﾟﾚｲ料金" ,169, posy);
 					}
 				}else if(page_ == 3){
-					posx = TYPE_GAMEROOM2_TOP;
+					posx = 71;
 					for(int i = 0; i < 4; i++){
 						posx2 = posx + (40) * i;
 						posy2 = posy;
@@ -156,7 +156,7 @@ namespace form {
 					posx = 125;
 					Draw_icon(g,posx, posy - 2, 6, baseGameData.icon_);
 					g.DrawString(MyFormBase.LT("好み"),posx+18, posy);
-					posx = WORLDMAP_CENTER_PX;
+					posx = 152;
 					g.DrawString(MyFormBase.LT("費用"),posx+18, posy);
 					
 				}else if(page_ == 1){
@@ -166,7 +166,7 @@ namespace form {
 					
 				}else if(page_ == 2){
 					g.DrawString(MyFormBase.LT("名前"),30, posy);
-					posx = HSCPOS_Y;
+					posx = 135;
 					
 					Draw_icon(g, posx - 18, posy, 28, 1);
 					if(En()){
@@ -181,7 +181,7 @@ namespace form {
 						g.DrawString("1ﾌﾟﾚｲ料金" ,169, posy);
 					}
 				}else if(page_ == 3){
-					posx = TYPE_GAMEROOM2_TOP;
+					posx = 71;
 					for(int i = 0; i < 4; i++){
 						posx2 = posx + (40) * i;
 						posy2 = posy;
@@ -195,7 +195,7 @@ namespace form {
 					g.DrawString(MyFormBase.LT("強さ"),182, posy);
 				}else if(page_ == 1){
 					g.DrawString(MyFormBase.LT("名前"),30, posy);
-					posx = HSCPOS_Y;
+					posx = 135;
 					posy2 = posy;
 					if(En()){
 						Draw_icon(g, posx - 18, posy2, 28, 1);
@@ -211,7 +211,7 @@ namespace form {
 						g.DrawString(MyFormBase.LT("ﾌﾟﾚｲ料金"),posx, posy);
 					}
 				}else if(page_ == 2){
-					posx = TYPE_GAMEROOM2_TOP;
+					posx = 71;
 					for(int i = 0; i < 4; i++){
 						posx2 = posx + (40) * i;
 						posy2 = posy;
@@ -219,10 +219,10 @@ namespace form {
 					}
 				}else if(page_ == 3){
 					g.SetColor(SC_WINDOW_BLACK);
-					posx = TYPE_ASSO_CHALLENGE;
+					posx = 65;
 					posy2 = posy;
 					g.DrawImage(apdat_.resCom_.img[38], posx, posy2+3);
-					posx = TYPE_TENANT_INFO_ITEMSELECT_UFO;
+					posx = 89;
 					g.DrawString(MyFormBase.LT("メダル数"),posx + 10 + 3 + 25, posy2, Graphics.TOP | Graphics.HCENTER);
 					posx = 165;
 					g.DrawString(MyFormBase.LT("景品獲得"),posx, posy);
@@ -250,7 +250,7 @@ namespace form {
 					}
 				}else if(page_ == 1){
 					g.DrawString(MyFormBase.LT("名前"),30, posy);
-					posx = HSCPOS_Y;
+					posx = 135;
 					posy2 = posy;
 					Draw_icon(g, posx - 18, posy2, 28, 1);
 					if(En()){
@@ -276,7 +276,7 @@ namespace form {
 				for(int i = 0; i < 3; i++){
 					posx2 = posx;
 					if(i == 1){
-						posx2 = posx + TYPE_NEWGAME;
+						posx2 = posx + 94;
 					}else if(i == 2){
 						posx2 = posx + 144;
 					}
@@ -301,7 +301,7 @@ namespace form {
 			
 			
 			posx = 30;
-			posy = TYPE_GET_OBJ_FROM_AWARD - headH2 / 2;
+			posy = 98 - headH2 / 2;
 			for(int i = scrollValue_; i < ary1.Size(); i++){
 				int drawi = i - scrollValue_;
 				if(drawi >= 5){
@@ -392,7 +392,7 @@ namespace form {
 						g.SetColor(SC_WINDOW_BLACK);
 						
 						apdat_.DrawSeb(g, posx2 - 1 + 8, posy2 + 6, 
-						               apdat_.resCom_.seb[TYPE_DEVEL_NV_ANIME_ITEM], 
+						               apdat_.resCom_.seb[53], 
 						               apdat_.resCom_.img[217], 0);
 						
 						g.DrawString(s1 ,(posx2 - 1) + 16 + 2, posy2);
@@ -403,7 +403,7 @@ namespace form {
 						g.SetColor(SC_WINDOW_BLACK);
 						
 						apdat_.DrawSeb(g, posx2 - 1 + 8, posy2 + 6, 
-						               apdat_.resCom_.seb[TYPE_DEVEL_NV_ANIME_ITEM], 
+						               apdat_.resCom_.seb[53], 
 						               apdat_.resCom_.img[217], 1);
 						
 						g.DrawString(s1 ,(posx2 - 1) + 16 + 2, posy2);
@@ -447,11 +447,11 @@ namespace form {
 								g.DrawString(guest.name_ , posx2 + 18, posy2);
 							}
 
-							guest.Draw_goodFriendNum(g,WORLDMAP_CENTER_PX,posy2 + 1);
+							guest.Draw_goodFriendNum(g,152,posy2 + 1);
 							posx2 = 210;
 							apdat_.DrawNumImage(g,11,guest.GetClerkPopular(),posx2  ,posy2 + 1 ,0, 4);
 						}else if(page_ == 1){
-							posx2 = TYPE_CLERK_INFO2;
+							posx2 = 86;
 							apdat_.DrawNumImage(g,11,guest.GetClerkData(1),posx2  ,posy2 + 1 ,0, 4);
 							posx2 = 100 + 40 + 1;
 							apdat_.DrawNumImage(g,11,guest.GetClerkData(2),posx2  ,posy2 + 1 ,0, 4);
@@ -490,13 +490,13 @@ namespace form {
 								g.DrawString(guest.name_ , posx2 + 18, posy2);
 							}
 
-							Draw_icon(g,posx2 + 150 - TYPE_DEVEL_NV_SELE_DEVELOPER, posy2 - 2 + 16 - 1, 13, guest.tmUseChara_);
+							Draw_icon(g,posx2 + 150 - 49, posy2 - 2 + 16 - 1, 13, guest.tmUseChara_);
 							int eva = guest.GetTmCharaEva();
 							int rankIndex = GuestData.GetTmCharaRankIndex(eva);
 							Draw_icon(g,posx2 +125 + 8,posy2 -1 + 1, 23, rankIndex);
 							Draw_tmParamMeter(g, posx2 + 145, posy2 + 1, eva);
 						}else if(page_ == 1){
-							posx2 = TYPE_GETGUEST_CAP_FINISH;
+							posx2 = 78;
 							apdat_.DrawNumImage(g, 17, guest.gameLv_, posx2, posy2 + 1 ,0, 4);
 							posx2 = 141;
 							apdat_.DrawNumImage(g,11,guest.GetParam(0),posx2  ,posy2 + 1 ,0, 4);
@@ -511,7 +511,7 @@ namespace form {
 							if(winc + losec > 0){
 								win = winc * 100 / (winc + losec);
 							}
-							posx2 = TYPE_TENANT_INFO_ITEMSELECT_UFO;
+							posx2 = 89;
 							apdat_.DrawNumImage(g,9,winc,posx2  ,posy2 + 1 ,0, 4);
 							posx2 = 144;
 							apdat_.DrawNumImage(g,9,losec,posx2  ,posy2 + 1 ,0, 4);
@@ -577,7 +577,7 @@ namespace form {
 								g.DrawString(guest.name_ , posx2 + 18, posy2);
 							}
 
-							Draw_icon(g,posx2 + 150 - TYPE_DEVEL_NV_SELE_DEVELOPER, posy2 - 2 + 16, 13, guest.tmUseChara_);
+							Draw_icon(g,posx2 + 150 - 49, posy2 - 2 + 16, 13, guest.tmUseChara_);
 							int eva = guest.GetTmCharaEva();
 							int rankIndex = GuestData.GetTmCharaRankIndex(eva);
 							Draw_icon(g,posx2 +125 + 8,posy2 -1 + 1, 23, rankIndex);
@@ -615,7 +615,7 @@ namespace form {
 							
 						}else if(page_ == 3){
 							for(int param = 0; param < 4; param++){
-								yofs = posx2 + TYPE_DEVEL_NV_ANIME_ITEM + 40 * param;
+								yofs = posx2 + 53 + 40 * param;
 								apdat_.DrawNumImage(g,11,guest.GetParam(param),yofs  ,posy2 + 1 ,0, 4);
 							}
 						}
@@ -632,7 +632,7 @@ namespace form {
 						}else if(page_ == 1){
 							g.SetColor(SC_WINDOW_BLACK);
 							g.DrawString(guest.name_ , posx2 + 18, posy2);
-							Draw_icon(g,posx2 + 150 - TYPE_DEVEL_NV_SELE_DEVELOPER, posy2 - 2 + 16, 13, guest.tmUseChara_);
+							Draw_icon(g,posx2 + 150 - 49, posy2 - 2 + 16, 13, guest.tmUseChara_);
 							int eva = guest.GetTmCharaEva();
 							int rankIndex = GuestData.GetTmCharaRankIndex(eva);
 							Draw_icon(g,posx2 +125 + 8,posy2 -1 + 1, 23, rankIndex);
@@ -648,7 +648,7 @@ namespace form {
 							
 						}else if(page_ == 3){
 							for(int param = 0; param < 4; param++){
-								yofs = posx2 + TYPE_DEVEL_NV_ANIME_ITEM + 40 * param;
+								yofs = posx2 + 53 + 40 * param;
 								apdat_.DrawNumImage(g,11,guest.GetParam(param),yofs  ,posy2 + 1 ,0, 4);
 							}
 						}
@@ -662,7 +662,7 @@ namespace form {
 						}
 
 						if(page_ == 0){
-							Draw_icon(g,posx2 + 150 - TYPE_DEVEL_NV_SELE_DEVELOPER, posy2 - 2 + 16, 13, guest.tmUseChara_);
+							Draw_icon(g,posx2 + 150 - 49, posy2 - 2 + 16, 13, guest.tmUseChara_);
 							int eva = guest.GetTmCharaEva();
 							int rankIndex = GuestData.GetTmCharaRankIndex(eva);
 							Draw_icon(g,posx2 +125 + 8,posy2 -1 + 1, 23, rankIndex);
@@ -672,14 +672,14 @@ namespace form {
 							apdat_.Draw_plusMoney(g, 210, posy2 + 1, guest.Get1PlayMoney(true) ,9, 4);
 						}else if(page_ == 2){
 							for(int param = 0; param < 4; param++){
-								yofs = posx2 + TYPE_DEVEL_NV_ANIME_ITEM + 40 * param;
+								yofs = posx2 + 53 + 40 * param;
 								apdat_.DrawNumImage(g,11,guest.GetParam(param),yofs  ,posy2 + 1 ,0, 4);
 							}
 						}else if(page_ == 3){
 							int num = 0;
 								
 							num = guest.gameLv_;
-							apdat_.DrawNumImage(g,17,num,TYPE_GETGUEST_CAP_FINISH,posy2+1,0, 4);
+							apdat_.DrawNumImage(g,17,num,78,posy2+1,0, 4);
 							num = guest.medal_[0];
 								
 							
@@ -745,7 +745,7 @@ namespace form {
 							apdat_.Draw_plusMoney(g, 210, posy2 + 1, guest.Get1PlayMoney(true) ,9, 4);
 						}else if(page_ == 2){
 							for(int param = 0; param < 4; param++){
-								yofs = posx2 + TYPE_DEVEL_NV_ANIME_ITEM + 40 * param;
+								yofs = posx2 + 53 + 40 * param;
 								apdat_.DrawNumImage(g,11,guest.GetParam(param),yofs  ,posy2 + 1 ,0, 4);
 							}
 						}
@@ -806,7 +806,7 @@ namespace form {
 			}
 			
 			
-			apdat_.DrawVerticalScroll2(g, 221, TYPE_CLERK_MANAGE - headH2 / 2, 4, 110 + headH2, scrollValue_, ary1.Size() - 1, 5);
+			apdat_.DrawVerticalScroll2(g, 221, 85 - headH2 / 2, 4, 110 + headH2, scrollValue_, ary1.Size() - 1, 5);
 			
 			
 			posx2 = 100 + 100 + 1 + headH2 / 2;
@@ -842,14 +842,14 @@ namespace form {
 				
 				g.SetColor(SC_WINDOW_BLACK);
 				g.DrawString(s1,posx, posy2);
-				g.DrawString2(MyFormBase.LT("" ,goodFriEnd),posx + TYPE_DEVEL_NV_NEWGAME + 11, posy2 + 1, Graphics.TOP | Graphics.RIGHT);
+				g.DrawString2(MyFormBase.LT("" ,goodFriEnd),posx + 56 + 11, posy2 + 1, Graphics.TOP | Graphics.RIGHT);
 				string s2 = MyFormBase.LT("1ﾌﾟﾚｲ料金");
 
 				int plusValue =guestData_.playMoneyAdd_goodFriend_ ;
-				posx = TYPE_BEFRIEND5;
+				posx = 103;
 				g.SetColor(SC_WINDOW_BLACK);
 				g.DrawString(s2,posx, posy2);
-				apdat_.Draw_plusMoney(g, posx + TYPE_BEFRIEND10, posy2+1,plusValue ,9, 4);
+				apdat_.Draw_plusMoney(g, posx + 104, posy2+1,plusValue ,9, 4);
 				
 			}else{
 				g.SetColor(SC_WINDOW_BLACK);

@@ -67,9 +67,9 @@ namespace form {
 					select_ = 2;
 				}
 				oldSelect_ = select_;
-				// With Config.DEBUG_CMD on, holding the TYPE_ASSO_CHALLENGE_TOP key state also
+				// With Config.DEBUG_CMD on, holding key 64 also
 				// counts as confirm. The same pattern repeats in the branches below.
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_ASSO_CHALLENGE_TOP))) {
+				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					SubForm subForm = null;
 					if (select_ == 0) {
 						// Event 29 fires only the first time this menu entry is chosen.
@@ -85,7 +85,7 @@ namespace form {
 							// no game set (grData_[0] == -1) each show their own event and abort
 							// before any cost is taken.
 							if (udat_.activityCapList_.Size() == 0) {
-								apdat_.ExecEvent(TYPE_SHOPPING_ITEMSELECT2, null, null);
+								apdat_.ExecEvent(93, null, null);
 								return false;
 							}
 							if (udat_.activityCapList_.Size() == 1) {
@@ -128,7 +128,7 @@ namespace form {
 					}
 				} else if (apdat_.IsPushSoftLabel(3)) {
 					Pop();
-				} else if (apdat_.IsPushSoftLabel(TYPE_DEVEL_NV_NEWGAME)) {
+				} else if (apdat_.IsPushSoftLabel(56)) {
 					Proc_activityCapListSuffle();
 				}
 			} else if (type_ == TYPE_GAMEROOM2_SELE_GAME) {
@@ -164,7 +164,7 @@ namespace form {
 				if (canvas_.CheckKeyRepeat(262144)) {
 					page_ = (page_ + 1) % pageCount;
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_ASSO_CHALLENGE_TOP))) {
+				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					GuestData selectedGuest = (GuestData)ary1.ElementAt(select_);
 					// Confirming clears the new_ mark on every listed guest, not only the selected
 					// one.
@@ -193,7 +193,7 @@ namespace form {
 				// Reads the entry at select_ before the cursor moves this frame, so the soft label
 				// follows the previous frame's selection. ary1 must be non-empty.
 				ItemData itemData = (ItemData)ary1.ElementAt(select_);
-				string leftLabel = itemData.IsAutoStockChangeAble() ? AppData.softLabels_[TYPE_DEVEL_NV_DEVELSTART] : AppData.softLabels_[0];
+				string leftLabel = itemData.IsAutoStockChangeAble() ? AppData.softLabels_[54] : AppData.softLabels_[0];
 				// Updates the soft label only when its text changes, instead of resetting it every
 				// frame.
 				if (!GetLeftSoftLabel().Equals(leftLabel)) {
@@ -215,7 +215,7 @@ namespace form {
 				if (apdat_.IsPushSoftLabel(3)) {
 					udat_.RefreshNewItem();
 					Pop();
-				} else if (apdat_.IsPushSoftLabel(TYPE_DEVEL_NV_DEVELSTART)) {
+				} else if (apdat_.IsPushSoftLabel(54)) {
 					ItemData selectedItem = (ItemData)ary1.ElementAt(select_);
 					if (selectedItem.IsAutoStockChangeAble()) {
 						selectedItem.isAutoStock_ = !selectedItem.isAutoStock_;
@@ -254,7 +254,7 @@ namespace form {
 				if (scrollValue_ + rowCount <= select_) {
 					scrollValue_ = select_ - rowCount + 1;
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_ASSO_CHALLENGE_TOP))) {
+				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					// The bound check covers an empty page, where select_ 0 has no element.
 					if (select_ < arys[page_].Size()) {
 						SubForm subForm = new SubForm(28);
@@ -265,7 +265,7 @@ namespace form {
 					if (apdat_.IsPushSoftLabel(3)) {
 						return Pop();
 					}
-					if (apdat_.IsPushSoftLabel(TYPE_DEVEL_NV_LOCATIONTEST)) {
+					if (apdat_.IsPushSoftLabel(58)) {
 						if (arys[page_].Size() > 0) {
 							formMan_.ChangeCurrentForm(apdat_.frmGame_, false);
 							GameMachine gameMachine = (GameMachine)arys[page_].ElementAt(select_);
@@ -319,11 +319,11 @@ namespace form {
 				}
 				oldSelect_ = select_;
 				// Confirm has no action on this screen; only the soft labels are handled.
-				if (!canvas_.CheckKeyPulse(1048576) && !(Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_ASSO_CHALLENGE_TOP))) {
+				if (!canvas_.CheckKeyPulse(1048576) && !(Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					if (apdat_.IsPushSoftLabel(3)) {
 						return Pop();
 					}
-					if (apdat_.IsPushSoftLabel(TYPE_DEVEL_NV_SELE_ITEM)) {
+					if (apdat_.IsPushSoftLabel(51)) {
 						SubForm allDifficultForm = new SubForm(29);
 						Push(allDifficultForm);
 					}
@@ -356,12 +356,12 @@ namespace form {
 							workI_[isLeft ? WORKI_SETTING_ARROW1_X : WORKI_SETTING_ARROW2_X],
 							workI_[isLeft ? WORKI_SETTING_ARROW1_Y : WORKI_SETTING_ARROW2_Y],
 							isLeft ? 359 : 360,
-							isLeft ? TYPE_TENANT_INFO_NEWVER : TYPE_TENANT_INFO_ITEMSELECT_UFO,
+							isLeft ? 88 : 89,
 							0
 						};
 					}
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_ASSO_CHALLENGE_TOP)) || apdat_.IsPushSoftLabel(1)) {
+				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64)) || apdat_.IsPushSoftLabel(1)) {
 					if (select_ != 0) {
 						apdat_.ExecEvent(124, BaseGameData.INFO_DIFFICULTSTR3[0][workI_[WORKI_SETTING_VALUE]], null);
 						for (int k = 0; k < udat_.gameMachineList_.Size(); k++) {
@@ -395,7 +395,7 @@ namespace form {
 				if (scrollValue_ + rowCount <= select_) {
 					scrollValue_ = select_ - rowCount + 1;
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_ASSO_CHALLENGE_TOP))) {
+				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					SpCornerData spCornerData = (SpCornerData)ary1.ElementAt(select_);
 					SubForm cornerForm = new SubForm(31);
 					cornerForm.spCornerData_ = spCornerData;
@@ -417,7 +417,7 @@ namespace form {
 				if (canvas_.CheckKeyRepeat(262144)) {
 					page_ = (page_ + 1) % pageCount;
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_ASSO_CHALLENGE_TOP))) {
+				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					// For type 31, new-corner marks are refreshed on either way out.
 					if (type_ == 31) {
 						udat_.RefreshNew_spCornerData();
@@ -433,7 +433,7 @@ namespace form {
 				if (frame_ == 1) {
 					apdat_.PlayJingle(8);
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_ASSO_CHALLENGE_TOP))) {
+				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					// Confirm is ignored until the animation frame reaches the last entry of
 					// MANYHUMAN_ANIME.
 					if (frame_ >= MANYHUMAN_ANIME[MANYHUMAN_ANIME.Length - 1]) {
@@ -454,7 +454,7 @@ namespace form {
 						apdat_.PlayJingle(8);
 					}
 					if (Update_anime(type_)) {
-						if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_ASSO_CHALLENGE_TOP))) {
+						if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 							for (int m = 0; m < ary1.Size(); m++) {
 								GuestData guest = (GuestData)ary1.ElementAt(m);
 								guest.ChangeState(1);
@@ -476,7 +476,7 @@ namespace form {
 					formMan_.DrawAllForms();
 				}
 				old_page_ = page_;
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_ASSO_CHALLENGE_TOP))) {
+				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					// page_ -1 is handled like page 0.
 					if (page_ == -1 || page_ == 0 || page_ == 1 || page_ == 2 || page_ == 3) {
 						if (page_ == -1 || page_ == 0) {
@@ -542,10 +542,10 @@ namespace form {
 					if (dialog_.result_ == 0) {
 						if (type_ == TYPE_CLERK_INFO2) {
 							GuestData firedGuest = guestData_;
-							// The event id is TYPE_CHARA_INFO_GOODFRIEND_LIST plus an offset from
+							// The event id is 84 plus an offset from
 							// GameUtil.Random(4). The fired guest is captured first so the id
 							// stays available after the clerk is deleted.
-							SubForm eventForm = apdat_.ExecEvent(TYPE_CHARA_INFO_GOODFRIEND_LIST + game.GameUtil.Random(4), null, null);
+							SubForm eventForm = apdat_.ExecEvent(84 + game.GameUtil.Random(4), null, null);
 							eventForm.humanCharaIndex_ = firedGuest.id_;
 							eventForm.humanCharaType_ = 1;
 							Human firedClerk = null;
@@ -569,7 +569,7 @@ namespace form {
 						if (type_ == TYPE_CLERK_INFO_RECRUIT) {
 							// dialogId 0 is the hire dialog. It adds the clerk, queues a
 							// get-object pop-up of type 2 for that id, a random event from four
-							// ids starting at TYPE_TENANT_INFO_NEWVER, and a popup message, then
+							// ids starting at 88, and a popup message, then
 							// falls through to clear the dialog and close.
 							if (dialogId == 0) {
 								GuestData recruit = (GuestData)ary1.ElementAt(page_);
@@ -578,7 +578,7 @@ namespace form {
 								getForm.getObjType_ = 2;
 								getForm.getObjValue_ = recruit.id_;
 								Push(getForm);
-								SubForm eventForm = apdat_.ExecEvent(TYPE_TENANT_INFO_NEWVER + game.GameUtil.Random(4), null, null);
+								SubForm eventForm = apdat_.ExecEvent(88 + game.GameUtil.Random(4), null, null);
 								eventForm.humanCharaType_ = 1;
 								eventForm.humanCharaIndex_ = recruit.id_;
 								apdat_.AddPopupMessage(15, recruit.name_);
@@ -635,7 +635,7 @@ namespace form {
 					}
 				}
 				old_page_ = scrollValue_;
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_ASSO_CHALLENGE_TOP))) {
+				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					if (type_ == TYPE_CLERK_INFO2) {
 						if (scrollValue_ == 0) {
 							if (isConfirm_) {
@@ -681,13 +681,13 @@ namespace form {
 						dialog_.dialogId_ = 1;
 						Push(dialog_);
 					}
-				} else if (apdat_.IsPushSoftLabel(TYPE_DEVEL_NV_ANIME_ITEM)) {
+				} else if (apdat_.IsPushSoftLabel(53)) {
 					GuestData firedGuest = guestData_;
 					// Firing is refused for the last remaining clerk and for hero 0. The fire
 					// dialog sets no dialogId_, since the result handler branches on type_ for
 					// TYPE_CLERK_INFO2.
 					if (udat_.clerkList_.Size() == 1) {
-						apdat_.ExecEvent(TYPE_CHARA_INFO_FAVORGAME_LIST, null, null);
+						apdat_.ExecEvent(83, null, null);
 					} else if (guestData_.id_ == GuestData.GetHeroData(0).id_) {
 						apdat_.ExecEvent(130, guestData_.name_, null);
 					} else {
@@ -743,14 +743,14 @@ namespace form {
 						select_ = (select_ + 1) % rowCount;
 					}
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_ASSO_CHALLENGE_TOP))) {
+				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					if (isConfirm_) {
 						return Pop();
 					}
 					int infoType = baseGameData.GetInfoType();
 					if (infoType == 2 && select_ == 0 && page_ == 0 && machine != null) {
-						if (!apdat_.CheckAlreadyEvent(TYPE_GENERATION_ALLINFO)) {
-							apdat_.ExecEvent(TYPE_GENERATION_ALLINFO, machine.GetGameData().name_, null);
+						if (!apdat_.CheckAlreadyEvent(106)) {
+							apdat_.ExecEvent(106, machine.GetGameData().name_, null);
 						}
 						SubForm itemForm = new SubForm(TYPE_TENANT_INFO_ITEMSELECT_UFO);
 						itemForm.gameMachine_ = machine;
@@ -783,7 +783,7 @@ namespace form {
 							if (value1_ == 1 || isConfirm_) {
 								return Pop();
 							}
-						} else if (apdat_.IsPushSoftLabel(TYPE_DEVEL_NV_PARAMUP)) {
+						} else if (apdat_.IsPushSoftLabel(55)) {
 							// The child is kept in subForm_ so its result can be read when this
 							// screen updates again.
 							subForm_ = new SubForm(21);
@@ -825,12 +825,12 @@ namespace form {
 							workI_[isLeft ? WORKI_SETTING_ARROW1_X : WORKI_SETTING_ARROW2_X],
 							workI_[isLeft ? WORKI_SETTING_ARROW1_Y : WORKI_SETTING_ARROW2_Y],
 							isLeft ? 359 : 360,
-							isLeft ? TYPE_TENANT_INFO_NEWVER : TYPE_TENANT_INFO_ITEMSELECT_UFO,
+							isLeft ? 88 : 89,
 							0
 						};
 					}
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_ASSO_CHALLENGE_TOP)) || apdat_.IsPushSoftLabel(1)) {
+				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64)) || apdat_.IsPushSoftLabel(1)) {
 					if (select_ != 0) {
 						GameMachine machine = gameMachine_;
 						GameData gameData = machine.GetGameData();
@@ -838,7 +838,7 @@ namespace form {
 						// Event text is tab-joined: game name, info-type caption, chosen level
 						// caption.
 						string eventText = gameMachine_.GetGameData().name_ + "\t" + BaseGameData.INFO_DIFFICULTSTR4[infoTypeIndex] + "\t" + BaseGameData.INFO_DIFFICULTSTR3[infoTypeIndex][workI_[WORKI_SETTING_VALUE]];
-						apdat_.ExecEvent(TYPE_GENERATION_BONUSUP, eventText, null);
+						apdat_.ExecEvent(105, eventText, null);
 						Pop();
 					}
 				} else {
@@ -856,7 +856,7 @@ namespace form {
 				if (canvas_.CheckKeyRepeat(524288)) {
 					select_ = (select_ + 1) % rowCount;
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_ASSO_CHALLENGE_TOP))) {
+				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					if (select_ == 0) {
 						SubForm buyForm = new SubForm(TYPE_SHOPPING_ITEMSELECT);
 						buyForm.value1_ = 0;
@@ -872,7 +872,7 @@ namespace form {
 			} else if (type_ == TYPE_SHOPPING_ITEMSELECT) {
 				// value1_ selects the mode here: 0 buys, 1 sells.
 				ItemData itemData = (ItemData)ary1.ElementAt(select_);
-				string leftLabel = itemData.IsAutoStockChangeAble() ? AppData.softLabels_[TYPE_DEVEL_NV_DEVELSTART] : AppData.softLabels_[0];
+				string leftLabel = itemData.IsAutoStockChangeAble() ? AppData.softLabels_[54] : AppData.softLabels_[0];
 				if (!GetLeftSoftLabel().Equals(leftLabel)) {
 					SetSoftLabel(leftLabel, GetRightSoftLabel(), null, null);
 				}
@@ -898,7 +898,7 @@ namespace form {
 				if (scrollValue_ + rowCount <= select_) {
 					scrollValue_ = select_ - rowCount + 1;
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_ASSO_CHALLENGE_TOP))) {
+				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					// While the help message counter is running, the first confirm only resets the
 					// help text.
 					if (shopMode_helpMsgCnt > 0) {
@@ -946,7 +946,7 @@ namespace form {
 						}
 						udat_.RefreshNew_item();
 						Pop();
-					} else if (apdat_.IsPushSoftLabel(TYPE_DEVEL_NV_DEVELSTART)) {
+					} else if (apdat_.IsPushSoftLabel(54)) {
 						ItemData stockItem = (ItemData)ary1.ElementAt(select_);
 						if (stockItem.IsAutoStockChangeAble()) {
 							stockItem.isAutoStock_ = !stockItem.isAutoStock_;
@@ -993,11 +993,11 @@ namespace form {
 				}
 			} else if (type_ == TYPE_NEWGAME) {
 				// Page 1 waits at least ten frames. After that, it closes with result_ 1 on
-				// confirm, or on its own once frame_ passes TYPE_APLAN_TOP_NEWVER; the typed
+				// confirm, or on its own once frame_ passes 59; the typed
 				// name becomes the shop's.
 				if (page_ == 1) {
 					if (frame_ > 10) {
-						if (frame_ > TYPE_APLAN_TOP_NEWVER || canvas_.CheckKeyPulse(1048576)) {
+						if (frame_ > 59 || canvas_.CheckKeyPulse(1048576)) {
 							apdat_.save_.strs[0] = apdat_.frmTitle_.newGameName_;
 							result_ = 1;
 							return Pop();
@@ -1097,7 +1097,7 @@ namespace form {
 				if (frame_ == 1) {
 					apdat_.PlayJingle(8);
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_ASSO_CHALLENGE_TOP))) {
+				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					// The first confirm before frame 40 skips the animation to frame 40; the next
 					// confirm grants the object.
 					if (frame_ < 40) {
@@ -1137,7 +1137,7 @@ namespace form {
 					}
 					apdat_.PlayJingle(jingle);
 				}
-				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_ASSO_CHALLENGE_TOP))) {
+				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 					if (frame_ < 40) {
 						frame_ = 40;
 					} else if (frame_ >= 40) {
@@ -1211,7 +1211,7 @@ namespace form {
 					if (page_ == 0) {
 						Update_anime(type_);
 					}
-					if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_ASSO_CHALLENGE_TOP))) {
+					if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 						if (page_ == 0) {
 							if (animeData_[0] != 999) {
 								ChangeAnimeState(999);
@@ -1313,7 +1313,7 @@ namespace form {
 					if (frame_ == 1) {
 						apdat_.PlayJingle(8);
 					}
-					if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_ASSO_CHALLENGE_TOP))) {
+					if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 						if (frame_ < 40) {
 							frame_ = 40;
 						} else {
@@ -1325,7 +1325,7 @@ namespace form {
 					if (page_ == 1 && frame_ == 41) {
 						apdat_.PlaySe(21);
 					}
-					if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_ASSO_CHALLENGE_TOP))) {
+					if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 						if (page_ == 0) {
 							if (frame_ < 40) {
 								frame_ = 40;
@@ -1357,7 +1357,7 @@ namespace form {
 					if (canvas_.CheckKeyRepeat(262144)) {
 						page_ = (page_ + 1) % 2;
 					}
-					if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(TYPE_ASSO_CHALLENGE_TOP))) {
+					if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64))) {
 						Pop();
 					}
 				} else if (type_ == TYPE_CHANGE_MAINFORM) {

@@ -38,7 +38,7 @@ namespace form
 				int repeat	= 1;
 				// Holding the key runs up to four tournament steps per frame, except on the states
 				// where bTrophy is set.
-				if ( canvas_.CheckKeyState( 1048576 ) || ( Config.DEBUG_CMD && canvas_.CheckKeyState( TYPE_ASSO_CHALLENGE_TOP ) ) )
+				if ( canvas_.CheckKeyState( 1048576 ) || ( Config.DEBUG_CMD && canvas_.CheckKeyState( 64 ) ) )
 				{
 					if ( !bTrophy )
 					{
@@ -244,7 +244,7 @@ namespace form
 						{
 							retAdjust	= 25;
 						}
-						else if ( addAdjust <= MAKERAREA_USER_AX )
+						else if ( addAdjust <= -30 )
 						{
 							retAdjust	= 15;
 						}
@@ -428,7 +428,7 @@ namespace form
 						}
 						else
 						{
-							if ( canvas_.CheckKeyPulse( 1048576 ) || ( Config.DEBUG_CMD && canvas_.CheckKeyState( TYPE_ASSO_CHALLENGE_TOP ) ) )
+							if ( canvas_.CheckKeyPulse( 1048576 ) || ( Config.DEBUG_CMD && canvas_.CheckKeyState( 64 ) ) )
 							{
 								udat_.tm_[9]	= 0; //終了へ
 								// The maximum combo count is reset for the next tournament.
@@ -470,7 +470,7 @@ namespace form
 			}
 			else if ( type_ == 40 )
 			{
-				if ( canvas_.CheckKeyPulse( 1048576 ) || ( Config.DEBUG_CMD && canvas_.CheckKeyState( TYPE_ASSO_CHALLENGE_TOP ) ) )
+				if ( canvas_.CheckKeyPulse( 1048576 ) || ( Config.DEBUG_CMD && canvas_.CheckKeyState( 64 ) ) )
 				{
 					udat_.AddPopularActBonus( value2_ );
 					udat_.AddActivityMeter( 0, value3_ );
@@ -636,7 +636,7 @@ namespace form
 								//活動一覧が空だとエラー
 								if ( udat_.activityCapList_.Size() == 0 )
 								{
-									apdat_.ExecEvent( TYPE_SHOPPING_ITEMSELECT2 );
+									apdat_.ExecEvent( 93 );
 									return false;
 								}
 								
@@ -711,7 +711,7 @@ namespace form
 					Pop();
 				}
 				else
-					if ( apdat_.IsPushSoftLabel( TYPE_DEVEL_NV_NEWGAME ) )
+					if ( apdat_.IsPushSoftLabel( 56 ) )
 				{
 					Proc_activityCapListSuffle();
 				}
@@ -754,7 +754,7 @@ namespace form
 					page_ = ( page_ + 1 ) % row;
 				}
 
-				if ( canvas_.CheckKeyPulse( 1048576 ) || ( Config.DEBUG_CMD && canvas_.CheckKeyState( TYPE_ASSO_CHALLENGE_TOP ) ) )
+				if ( canvas_.CheckKeyPulse( 1048576 ) || ( Config.DEBUG_CMD && canvas_.CheckKeyState( 64 ) ) )
 				{
 					// Confirm only acts on the first of the two pages.
 					if ( page_ == 0 )
@@ -808,7 +808,7 @@ namespace form
 								// Developing needs more than one entry in develBtmItemList_.
 								if ( udat_.develBtmItemList_.Size() <= 1 )
 								{
-									apdat_.ExecEvent( TYPE_GET_OBJ_TOGATHER );
+									apdat_.ExecEvent( 96 );
 									return false;
 								}
 							}
@@ -908,7 +908,7 @@ namespace form
 				{
 				}
 
-				if ( canvas_.CheckKeyPulse( 1048576 ) || ( Config.DEBUG_CMD && canvas_.CheckKeyState( TYPE_ASSO_CHALLENGE_TOP ) ) )
+				if ( canvas_.CheckKeyPulse( 1048576 ) || ( Config.DEBUG_CMD && canvas_.CheckKeyState( 64 ) ) )
 				{
 					if ( page_ == 0 )
 					{
@@ -955,7 +955,7 @@ namespace form
 					Update_devel();
 				}
 
-				if ( canvas_.CheckKeyPulse( 1048576 ) || ( Config.DEBUG_CMD && canvas_.CheckKeyState( TYPE_ASSO_CHALLENGE_TOP ) ) )
+				if ( canvas_.CheckKeyPulse( 1048576 ) || ( Config.DEBUG_CMD && canvas_.CheckKeyState( 64 ) ) )
 				{
 					// The form can close only after stage 4 has played to its last keyframe.
 					bool bEnd	= devel_[0] == 4 && devel_[1] >= ANIME_DEVEL[ANIME_DEVEL.Length - 1];
@@ -983,7 +983,7 @@ namespace form
 					AddEffectAnime( 29, dispX, dispY, 0, 0 );
 				}
 
-				if ( canvas_.CheckKeyPulse( 1048576 ) || ( Config.DEBUG_CMD && canvas_.CheckKeyState( TYPE_ASSO_CHALLENGE_TOP ) ) )
+				if ( canvas_.CheckKeyPulse( 1048576 ) || ( Config.DEBUG_CMD && canvas_.CheckKeyState( 64 ) ) )
 				{
 					apdat_.AddPopupMessage( 16, (string)null );
 					Pop();
@@ -1195,7 +1195,7 @@ namespace form
 				{
 					apdat_.PlayJingle( 7 );
 				}
-				if ( canvas_.CheckKeyPulse( 1048576 ) || ( Config.DEBUG_CMD && canvas_.CheckKeyState( TYPE_ASSO_CHALLENGE_TOP ) ) )
+				if ( canvas_.CheckKeyPulse( 1048576 ) || ( Config.DEBUG_CMD && canvas_.CheckKeyState( 64 ) ) )
 				{
 					if ( frame_ < ( 40 ) )
 					{
@@ -1267,7 +1267,7 @@ namespace form
 					apdat_.PlaySe( 21 );
 				}
 				
-				if ( canvas_.CheckKeyPulse( 1048576 ) || ( Config.DEBUG_CMD && canvas_.CheckKeyState( TYPE_ASSO_CHALLENGE_TOP ) ) )
+				if ( canvas_.CheckKeyPulse( 1048576 ) || ( Config.DEBUG_CMD && canvas_.CheckKeyState( 64 ) ) )
 				{
 					if ( frame_ < ( 40 ) )
 					{
@@ -1315,7 +1315,7 @@ namespace form
 					}
 				}
 				
-				if ( canvas_.CheckKeyPulse( 1048576 ) || ( Config.DEBUG_CMD && canvas_.CheckKeyState( TYPE_ASSO_CHALLENGE_TOP ) ) )
+				if ( canvas_.CheckKeyPulse( 1048576 ) || ( Config.DEBUG_CMD && canvas_.CheckKeyState( 64 ) ) )
 				{
 					if ( select_ != 0 )
 					{
@@ -1323,8 +1323,8 @@ namespace form
 						RankUpTerm	rData	= apdat_.rankUpTerm_[udat_.nowRank_];
 						int term	= rData.terms_[select_ - 1];
 						// Terms from 9 upward map to events from 157, so term 10 gives 158. Lower
-						// terms are offset from TYPE_DEVEL_NV_DEVELSTART.
-						int eventNo	= term >= 9 ? 157 + term - 9 : TYPE_DEVEL_NV_DEVELSTART + term;
+						// terms are offset from 54.
+						int eventNo	= term >= 9 ? 157 + term - 9 : 54 + term;
 						
 						apdat_.ExecEvent( eventNo );
 						
@@ -1389,11 +1389,11 @@ namespace form
                         // Rank 5 uses its own event, and ranks above 5 raise none.
                         if (udat_.nowRank_ < 5)
                         {
-                            apdat_.ExecEvent(TYPE_DEVEL_NV_SELE_DEVELOPER + (udat_.nowRank_ - 1), apdat_.save_.strs[0] + "\t" + udat_.nowRank_);
+                            apdat_.ExecEvent(49 + (udat_.nowRank_ - 1), apdat_.save_.strs[0] + "\t" + udat_.nowRank_);
                         }
                         else if (udat_.nowRank_ == 5)
                         {
-                            apdat_.ExecEvent(TYPE_DEVEL_NV_ANIME_ITEM, apdat_.save_.strs[0] + "\t" + udat_.nowRank_);
+                            apdat_.ExecEvent(53, apdat_.save_.strs[0] + "\t" + udat_.nowRank_);
                         }
 
 						// Clears event flag 131072 once the rank has gone up.
@@ -1460,7 +1460,7 @@ namespace form
 					}
 				}
 				
-				if ( canvas_.CheckKeyPulse( 1048576 ) || ( Config.DEBUG_CMD && canvas_.CheckKeyState( TYPE_ASSO_CHALLENGE_TOP ) ) )
+				if ( canvas_.CheckKeyPulse( 1048576 ) || ( Config.DEBUG_CMD && canvas_.CheckKeyState( 64 ) ) )
 				{
 					if ( page_ == 2 )
 					{

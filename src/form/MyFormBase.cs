@@ -24,9 +24,6 @@ namespace form
 
 		public const string BUTTONSTR_HAI_IIE	= "はい\tいいえ";
 
-		public const int MAKERAREA_USER_AX		= -30;
-		public const int HSCPOS_Y				= 135;
-		public const int WORLDMAP_CENTER_PX		= 152;
 		public const int DEF_WSIZE_H1			= 150;
 
 		public int select_;
