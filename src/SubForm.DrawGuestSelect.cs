@@ -610,8 +610,7 @@ namespace form {
 							guest.Draw_goodFriendNum(g,160-8,posy2 + 1);
 							posx2 = 210;
 							
-							int wkp =guest.playMoneyAdd_goodFriend_ ;
-							apdat_.Draw_plusMoney(g, posx2  ,posy2  , wkp,9, 4);
+							apdat_.Draw_plusMoney(g, posx2  ,posy2  , guest.playMoneyAdd_goodFriend_,9, 4);
 							
 						}else if(page_ == 3){
 							for(int param = 0; param < 4; param++){
@@ -643,8 +642,7 @@ namespace form {
 							guest.Draw_goodFriendNum(g,160-8,posy2 + 1);
 							posx2 = 210;
 
-							int wkp =guest.playMoneyAdd_goodFriend_ ;
-							apdat_.Draw_plusMoney(g, posx2  ,posy2  , wkp,9, 4);
+							apdat_.Draw_plusMoney(g, posx2  ,posy2  , guest.playMoneyAdd_goodFriend_,9, 4);
 							
 						}else if(page_ == 3){
 							for(int param = 0; param < 4; param++){
@@ -831,18 +829,18 @@ namespace form {
 				posy2 = posx2;
 				string s1 = MyFormBase.LT("仲良し");
 				posx = 27;
-				int goodFriEnd = 0;
+				int goodFriendNum = 0;
 				GuestData guest2 = guestData_;
 				for(int i = 0; i < ary1.Size(); i++){
 					GuestData guest = (GuestData)ary1.ElementAt(i);
 					if(guest2.goodFriend_appearWin_[guest.id_]){
-						goodFriEnd++;
+						goodFriendNum++;
 					}
 				}
 				
 				g.SetColor(SC_WINDOW_BLACK);
 				g.DrawString(s1,posx, posy2);
-				g.DrawString2(MyFormBase.LT("" ,goodFriEnd),posx + 56 + 11, posy2 + 1, Graphics.TOP | Graphics.RIGHT);
+				g.DrawString2(MyFormBase.LT("" ,goodFriendNum),posx + 56 + 11, posy2 + 1, Graphics.TOP | Graphics.RIGHT);
 				string s2 = MyFormBase.LT("1ﾌﾟﾚｲ料金");
 
 				int plusValue =guestData_.playMoneyAdd_goodFriend_ ;

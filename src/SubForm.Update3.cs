@@ -96,8 +96,6 @@ namespace form {
 								apdat_.ExecEvent(122, null, null);
 								return false;
 							}
-							GameData gameRoomGameData = udat_.GetGameRoomGameData();
-							gameRoomGameData.GetBaseGameData();
 							java.util.Vector capList = udat_.activityCapList_;
 							int totalCost = 0;
 							// Total cost is the sum of GetGRCost over every guest in the cap list.
@@ -832,9 +830,7 @@ namespace form {
 				}
 				if (canvas_.CheckKeyPulse(1048576) || (Config.DEBUG_CMD && canvas_.CheckKeyState(64)) || apdat_.IsPushSoftLabel(1)) {
 					if (select_ != 0) {
-						GameMachine machine = gameMachine_;
-						GameData gameData = machine.GetGameData();
-						int infoTypeIndex = gameData.GetBaseGameData().GetInfoTypeIndex();
+						int infoTypeIndex = gameMachine_.GetBaseGameData().GetInfoTypeIndex();
 						// Event text is tab-joined: game name, info-type caption, chosen level
 						// caption.
 						string eventText = gameMachine_.GetGameData().name_ + "\t" + BaseGameData.INFO_DIFFICULTSTR4[infoTypeIndex] + "\t" + BaseGameData.INFO_DIFFICULTSTR3[infoTypeIndex][workI_[WORKI_SETTING_VALUE]];
@@ -1174,7 +1170,7 @@ namespace form {
 						} else if (getObjType_ == 6) {
 							udat_.OnEventFlg(32768);
 							udat_.OnEventFlg(65536);
-							apdat_.AddPopupMessage(24, (string)null);
+							apdat_.AddPopupMessage(24, null);
 						}
 						return Pop();
 					}

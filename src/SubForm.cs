@@ -232,9 +232,9 @@ namespace form
 					// tournament's level. Example: 50 against 200 gives -150, so a win adds 25 and
 					// tmTotalData_[5] becomes 75.
 					int nowTmLv	= udat_.tmTotalData_[5];
-					int lootLvTM	= tData.GetTMLv( 0, false );
+					int tmLv	= tData.GetTMLv( 0, false );
 					
-					int		addAdjust	= nowTmLv - lootLvTM;//補正値
+					int		addAdjust	= nowTmLv - tmLv;//補正値
 					int		retAdjust	= 0;//返却する補正値
 					
 					if ( result == 2 )
@@ -985,7 +985,7 @@ namespace form
 
 				if ( canvas_.CheckKeyPulse( 1048576 ) || ( Config.DEBUG_CMD && canvas_.CheckKeyState( 64 ) ) )
 				{
-					apdat_.AddPopupMessage( 16, (string)null );
+					apdat_.AddPopupMessage( 16, null );
 					Pop();
 				}
 			}
